@@ -504,8 +504,7 @@ namespace Chalked
             //Clear the screen
             graphics.GraphicsDevice.Clear(Color.White);
 
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             // Width over height is recalculated on every draw, so it follows the current viewport.
             // For example, 1280 by 720 gives about 1.78.

@@ -850,8 +850,7 @@ namespace Chalked
             // top-left corner at its own size.
             graphics.GraphicsDevice.Clear(Color.White);
 
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             // Aspect Ratio
             aspectRatio = graphics.GraphicsDevice.Viewport.Width / (float)graphics.GraphicsDevice.Viewport.Height;

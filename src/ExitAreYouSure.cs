@@ -4,8 +4,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 using SkinnedModel;
 
 namespace Chalked
@@ -408,8 +406,7 @@ namespace Chalked
 
             // Depth testing lets the standing tiles hide the shades and each other correctly,
             // whatever order they are drawn in.
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             // The float cast avoids integer division. For example, 1280/720 gives 1.78 instead of
             // 1, which would squash the view.

@@ -99,16 +99,13 @@ namespace Chalked
 
 
     /// <summary>
-    /// Asks for 4x multisampling at quality level 1. This setting applies only when
+    /// Asks for 4x multisampling. This setting applies only when
     /// PreferMultiSampling is true, as set in the constructor.
     /// </summary>
     void graphics_PreparingDeviceSettings(object sender, PreparingDeviceSettingsEventArgs e)
     {
       //ANTI-ALIASING STUFF
-      e.GraphicsDeviceInformation.PresentationParameters.MultiSampleQuality = 1; // Anti-Alais Quality (higher=better)
-
-      // Set Multi-Sampling
-      e.GraphicsDeviceInformation.PresentationParameters.MultiSampleType = MultiSampleType.FourSamples;
+      e.GraphicsDeviceInformation.PresentationParameters.MultiSampleCount = 4;
     }
 
 
@@ -169,7 +166,7 @@ namespace Chalked
       startPausedTime = new TimeSpan();
       startTime = new TimeSpan();
 
-      // These paths are relative to the working directory, not to Content.RootDirectory. The three
+      // These paths are relative to the game's folder, not to Content.RootDirectory. The three
       // files must stay under Content\Audio.
       audioEngine = new AudioEngine("Content\\Audio\\ChalkedAudio.xgs");
       waveBank = new WaveBank(audioEngine, "Content\\Audio\\waveBank.xwb");
@@ -1060,7 +1057,7 @@ namespace Chalked
 
                 // The play clock starts when the mode starts. Time spent paused is removed from it
                 // when the level ends.
-                this.startTime = gameTime.TotalRealTime;
+                this.startTime = gameTime.TotalGameTime;
 
                 normalMode.StartNormalMode();
                 this.gameState = 4;   //go to NORMAL MODE
@@ -1076,7 +1073,7 @@ namespace Chalked
                 reverseMode.difficultyNum = this.difficulty.RMdifficultyNum;
                 reverseMode.characterSize = 1.0f;
 
-                this.startTime = gameTime.TotalRealTime;
+                this.startTime = gameTime.TotalGameTime;
 
                 reverseMode.StartReverseMode();
                 this.gameState = 5;   //go to REVERSE MODE
@@ -1106,7 +1103,7 @@ namespace Chalked
                 normalMode.playerArrowSpeedMultiplier = this.difficulty.NMplayerArrowSpeedMultiplier;
                 normalMode.characterSize = 1.0f;
 
-                this.startTime = gameTime.TotalRealTime;
+                this.startTime = gameTime.TotalGameTime;
 
                 normalMode.StartNormalMode();
                 this.gameState = 4;   //go to NORMAL MODE
@@ -1122,7 +1119,7 @@ namespace Chalked
                 reverseMode.difficultyNum = this.difficulty.RMdifficultyNum;
                 reverseMode.characterSize = 1.0f;
 
-                this.startTime = gameTime.TotalRealTime;
+                this.startTime = gameTime.TotalGameTime;
 
                 reverseMode.StartReverseMode();
                 this.gameState = 5;   //go to REVERSE MODE
@@ -1171,7 +1168,7 @@ namespace Chalked
             normalMode.playerArrowSpeedMultiplier = this.debugMode.NMplayerArrowSpeedMultiplier;
             normalMode.characterSize = this.debugMode.playerSize;
 
-            this.startTime = gameTime.TotalRealTime;
+            this.startTime = gameTime.TotalGameTime;
 
             normalMode.StartNormalMode();
             this.gameState = 4;   //go to NORMAL MODE
@@ -1188,7 +1185,7 @@ namespace Chalked
             reverseMode.difficultyNum = this.difficulty.RMdifficultyNum;
             reverseMode.characterSize = this.debugMode.playerSize;
 
-            this.startTime = gameTime.TotalRealTime;
+            this.startTime = gameTime.TotalGameTime;
 
             reverseMode.StartReverseMode();
             this.gameState = 5;   //go to REVERSE MODE
@@ -1223,7 +1220,7 @@ namespace Chalked
       {
         this.pausedInGame = true;
         // The pause start time is kept so returnToPlaying can add the paused length to pausedTime.
-        this.startPausedTime = gameTime.TotalRealTime;
+        this.startPausedTime = gameTime.TotalGameTime;
         this.gameState = 8;   //go back to "PAUSE THIS GAME"
       }
 
@@ -1234,7 +1231,7 @@ namespace Chalked
         this.resultScreen.buildingsLeftStanding = normalMode.buildingsLeft;
         // The play time is the real time since start minus the total time paused. For example,
         // start 10 s, end 190 s and 30 s paused give 150 s.
-        this.playTime = gameTime.TotalRealTime.Subtract(startTime);
+        this.playTime = gameTime.TotalGameTime.Subtract(startTime);
         this.playTime -= this.pausedTime; //figure out how long... and take out time for stop progressing until player pushed "back"
         // pausedTime is cleared only here, so pauses from every stretch of one level add up until
         // the level ends.
@@ -1253,7 +1250,7 @@ namespace Chalked
       if (Guide.IsVisible)
       {
         this.pausedInGame = true;
-        this.startPausedTime = gameTime.TotalRealTime;
+        this.startPausedTime = gameTime.TotalGameTime;
         this.gameState = 8;   //go back to "PAUSE THIS GAME"
       }
     }
@@ -1272,7 +1269,7 @@ namespace Chalked
       if (this.controllerReaderMain.buttonStart == (int)ButtonPress.PRESSED)   //either START or BACK button
       {
         this.pausedInGame = true;
-        this.startPausedTime = gameTime.TotalRealTime;
+        this.startPausedTime = gameTime.TotalGameTime;
         this.gameState = 8;   //go back to "PAUSE THIS GAME"
       }
 
@@ -1281,7 +1278,7 @@ namespace Chalked
       if (reverseMode.levelEnd)
       {
         this.resultScreen.buildingsLeftStanding = reverseMode.buildingsLeft;
-        this.playTime = gameTime.TotalRealTime.Subtract(startTime);
+        this.playTime = gameTime.TotalGameTime.Subtract(startTime);
         // Same reckoning as in normal mode: end minus start minus paused time.
         this.playTime = this.playTime.Subtract(pausedTime); //figure out how long... and take out time for stop progressing until player pushed "back"
         this.pausedTime = TimeSpan.Zero;
@@ -1298,7 +1295,7 @@ namespace Chalked
       if (Guide.IsVisible)
       {
         this.pausedInGame = true;
-        this.startPausedTime = gameTime.TotalRealTime;
+        this.startPausedTime = gameTime.TotalGameTime;
         this.gameState = 8;   //go back to "PAUSE THIS GAME"
       }
     }
@@ -1337,7 +1334,7 @@ namespace Chalked
               normalMode.playerSpeedMultiplier = difficulty.NMplayerSpeedMultiplier;
               normalMode.playerArrowSpeedMultiplier = difficulty.NMplayerArrowSpeedMultiplier;
               //SET UP THESE VARIABLES
-              startTime = gameTime.TotalRealTime;
+              startTime = gameTime.TotalGameTime;
 
               normalMode.StartNormalMode();
               gameState = 4;   //go to NORMAL MODE
@@ -1352,7 +1349,7 @@ namespace Chalked
               reverseMode.playerBombSetCountMax = difficulty.RMplayerBombSetCountMax;
               reverseMode.difficultyNum = difficulty.RMdifficultyNum;
               //SET UP THESE VARIABLES
-              startTime = gameTime.TotalRealTime;
+              startTime = gameTime.TotalGameTime;
 
               reverseMode.StartReverseMode();
               gameState = 5;   //go to REVERSE MODE
@@ -1373,7 +1370,7 @@ namespace Chalked
               normalMode.playerSpeedMultiplier = debugMode.NMplayerSpeedMultiplier;
               normalMode.playerArrowSpeedMultiplier = debugMode.NMplayerArrowSpeedMultiplier;
               //SET UP THESE VARIABLES
-              startTime = gameTime.TotalRealTime;
+              startTime = gameTime.TotalGameTime;
 
               normalMode.StartNormalMode();
               gameState = 4;   //go to NORMAL MODE
@@ -1389,7 +1386,7 @@ namespace Chalked
               // As with the debug start, the difficulty number comes from the difficulty selector.
               reverseMode.difficultyNum = difficulty.RMdifficultyNum;
               //SET UP THESE VARIABLES
-              startTime = gameTime.TotalRealTime;
+              startTime = gameTime.TotalGameTime;
 
               reverseMode.StartReverseMode();
               gameState = 5;   //go to REVERSE MODE
@@ -1460,7 +1457,7 @@ namespace Chalked
               normalMode.playerSpeedMultiplier = difficulty.NMplayerSpeedMultiplier;
               normalMode.playerArrowSpeedMultiplier = difficulty.NMplayerArrowSpeedMultiplier;
               //SET UP THESE VARIABLES
-              this.startTime = gameTime.TotalRealTime;
+              this.startTime = gameTime.TotalGameTime;
 
               normalMode.StartNormalMode();
               this.gameState = 4;   //go to NORMAL MODE
@@ -1475,7 +1472,7 @@ namespace Chalked
               reverseMode.playerBombSetCountMax = difficulty.RMplayerBombSetCountMax;
               reverseMode.difficultyNum = difficulty.RMdifficultyNum;
               //SET UP THESE VARIABLES
-              startTime = gameTime.TotalRealTime;
+              startTime = gameTime.TotalGameTime;
 
               reverseMode.StartReverseMode();
               gameState = 5;   //go to REVERSE MODE
@@ -1496,7 +1493,7 @@ namespace Chalked
               normalMode.playerSpeedMultiplier = debugMode.NMplayerSpeedMultiplier;
               normalMode.playerArrowSpeedMultiplier = debugMode.NMplayerArrowSpeedMultiplier;
               //SET UP THESE VARIABLES
-              this.startTime = gameTime.TotalRealTime;
+              this.startTime = gameTime.TotalGameTime;
 
               normalMode.StartNormalMode();
               this.gameState = 4;   //go to NORMAL MODE
@@ -1511,7 +1508,7 @@ namespace Chalked
               reverseMode.playerBombSetCountMax = debugMode.RMplayerBombSetCountMax;
               reverseMode.difficultyNum = difficulty.RMdifficultyNum;
               //SET UP THESE VARIABLES
-              startTime = gameTime.TotalRealTime;
+              startTime = gameTime.TotalGameTime;
 
               reverseMode.StartReverseMode();
               gameState = 5;   //go to REVERSE MODE
@@ -1554,7 +1551,7 @@ namespace Chalked
     /// </summary>
     private void returnToPlaying(GameTime gameTime)
     {
-      TimeSpan unPausedTime = gameTime.TotalRealTime.Subtract(this.startPausedTime);
+      TimeSpan unPausedTime = gameTime.TotalGameTime.Subtract(this.startPausedTime);
       this.pausedTime += unPausedTime;
 
 

@@ -278,8 +278,7 @@ namespace Chalked
             // off and leave the models drawn in the wrong order.
             graphics.GraphicsDevice.Clear(Color.White);
 
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             // Worked out each frame so the projection follows a window resize, e.g. 1280 by 720
             // gives about 1.78.

@@ -401,8 +401,7 @@ namespace Chalked
             graphics.GraphicsDevice.Clear(Color.White);
             // Depth writes and tests are turned on, so the tiles and shades hide each other by
             // depth and not by draw order.
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             // This is recomputed every frame so the projection follows the current viewport size.
             aspectRatio = ((float)graphics.GraphicsDevice.Viewport.Width / (float)graphics.GraphicsDevice.Viewport.Height);

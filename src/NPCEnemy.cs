@@ -618,8 +618,7 @@ namespace Chalked
         public void Draw(GraphicsDeviceManager graphics)
         {
             //Turn on depth writing for the device and enable depth testing.
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             //Set graphics.
             aspectRatio = (float)graphics.GraphicsDevice.Viewport.Width / (float)graphics.GraphicsDevice.Viewport.Height;

@@ -526,8 +526,7 @@ namespace Chalked
         {
             // Depth testing and depth writes are switched back on before drawing, because other
             // drawing such as SpriteBatch can leave them off.
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             aspectRatio = (float)(graphics.GraphicsDevice.Viewport.Width) / (float)(graphics.GraphicsDevice.Viewport.Height);
 
             drawNPC();

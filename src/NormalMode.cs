@@ -2364,8 +2364,7 @@ namespace Chalked
 				graphics.GraphicsDevice.Clear(Color.White);
 			}
 
-			graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-			graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+			graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 			
 			world.Draw(playerPOS, playerVectorSlopeL, playerVectorSlopeR, graphics);
 			
@@ -2454,11 +2453,10 @@ namespace Chalked
 
 		void drawMapMarker_helper(Vector3 mapMarkerHelperPOS, GraphicsDeviceManager graphics)
 		{
-			graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
 			// Depth testing is turned off so the marker draws over buildings in the top-down map.
 			// It is not turned back on here, and Draw sets it again at the start of the next
 			// frame.
-			graphics.GraphicsDevice.RenderState.DepthBufferEnable = false;
+			graphics.GraphicsDevice.DepthStencilState = DepthStencilState.None;
 
 			// Copy any parent transforms.
 			float aspectRatio = (float)graphics.GraphicsDevice.Viewport.Width / ((float)graphics.GraphicsDevice.Viewport.Height);
@@ -2497,8 +2495,7 @@ namespace Chalked
 
 		void drawMapMarker_player(GraphicsDeviceManager graphics)
 		{
-			graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-			graphics.GraphicsDevice.RenderState.DepthBufferEnable = false;
+			graphics.GraphicsDevice.DepthStencilState = DepthStencilState.None;
 
 			// Copy any parent transforms.
 			float aspectRatio = (float)graphics.GraphicsDevice.Viewport.Width / ((float)graphics.GraphicsDevice.Viewport.Height);
@@ -2527,8 +2524,7 @@ namespace Chalked
 
 		void drawFlagCounter(GraphicsDeviceManager graphics)
 		{
-			graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-			graphics.GraphicsDevice.RenderState.DepthBufferEnable = false;
+			graphics.GraphicsDevice.DepthStencilState = DepthStencilState.None;
 
 			// Copy any parent transforms.
 			float aspectRatio = (float)graphics.GraphicsDevice.Viewport.Width / ((float)graphics.GraphicsDevice.Viewport.Height);
@@ -2622,8 +2618,7 @@ namespace Chalked
 		/// </summary>
 		void drawVectorNodes(GraphicsDeviceManager graphics)
 		{
-			graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-			graphics.GraphicsDevice.RenderState.DepthBufferEnable = false;
+			graphics.GraphicsDevice.DepthStencilState = DepthStencilState.None;
 
 			// Copy any parent transforms.
 			float aspectRatio = (float)graphics.GraphicsDevice.Viewport.Width / ((float)graphics.GraphicsDevice.Viewport.Height);

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
-using GameInput;
 using Microsoft.Xna.Framework.Audio;
 
 namespace Chalked
@@ -289,8 +288,7 @@ namespace Chalked
 			graphics.GraphicsDevice.Clear(Color.White);
 			// The depth buffer is turned on again here, after sprite drawing, so the models sort
 			// correctly.
-			graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-			graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+			graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 			aspectRatio = graphics.GraphicsDevice.Viewport.Width / (float)graphics.GraphicsDevice.Viewport.Height;
 
 			// The background sprite is drawn before the models.

@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 
 #endregion
 
@@ -367,8 +366,7 @@ namespace Chalked
 
             // These depth states are set before the sprite batch runs. SpriteBatch.Begin changes
             // render states for its own drawing.
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             // Must be worked out before the model draws, because every projection below reads
             // aspectRatio.

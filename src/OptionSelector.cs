@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 
 
 namespace Chalked
@@ -341,8 +340,7 @@ namespace Chalked
 
             // SpriteBatch.Begin changes render state, including depth, so depth testing and
             // writing are enabled again before the 3D meshes are drawn.
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             aspectRatio = (float) graphics.GraphicsDevice.Viewport.Width / (float) graphics.GraphicsDevice.Viewport.Height;
 

@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
 
 namespace Chalked
 {
@@ -442,8 +441,7 @@ namespace Chalked
         public void Draw(GraphicsDeviceManager graphics)
         {
             graphics.GraphicsDevice.Clear(Color.White);
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             // Recomputed every frame from the viewport, so every projection below matches the
             // current back buffer size.

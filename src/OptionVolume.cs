@@ -501,8 +501,7 @@ namespace Chalked
         {
            //clear the screen first!!
             graphics.GraphicsDevice.Clear(Color.White);
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             // Recomputed every frame before any 3D draw so projections follow viewport changes;
             // drawing uses it as the perspective aspect.

@@ -353,8 +353,7 @@ namespace Chalked
             // The depth buffer is enabled so that the tiles and plates hide each other correctly
             // rather than drawing in call order.
             graphics.GraphicsDevice.Clear(Color.White);
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             // This is recalculated every frame so that the projection follows the current viewport
             // size.

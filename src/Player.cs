@@ -8,8 +8,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 using SkinnedModel;
 
 #endregion
@@ -163,8 +161,7 @@ namespace Chalked
         public void Draw(GraphicsDeviceManager graphics) {
 
             // Set the Render states
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             // view projection and scale
             aspectRatio = (float)graphics.GraphicsDevice.Viewport.Width / (float)graphics.GraphicsDevice.Viewport.Height;

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 
@@ -431,8 +430,7 @@ namespace Chalked
                 // Depth testing and writing are turned on again here, since the SpriteBatch calls
                 // in this class can leave them off, and the 3D models below need them.
                 graphics.GraphicsDevice.Clear(Color.White);
-                graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-                graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+                graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
                 // The aspect ratio is worked out once per frame before any model draw, because
                 // every projection matrix reads it.
                 aspectRatio = graphics.GraphicsDevice.Viewport.Width / (float)graphics.GraphicsDevice.Viewport.Height;

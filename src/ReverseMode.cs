@@ -1985,8 +1985,7 @@ namespace Chalked
 
             // Depth testing is switched back on every frame because drawBombsetSequence_Complete
             // turns it off and does not restore it.
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
 
             //this line needed for texture
             float worldTranslationX = 0.0f;
@@ -2281,10 +2280,9 @@ namespace Chalked
         /******BEGIN drawBombsetSequence_Complete()***************************/
         void drawBombsetSequence_Complete(GraphicsDeviceManager graphics)
         {
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
             // Depth testing is off so the completion markers always draw over the building. Draw
             // turns it back on at the start of the next frame.
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = false;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.None;
 
 
 

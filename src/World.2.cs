@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Input;
 using SkinnedModel;
 
@@ -558,7 +557,7 @@ namespace Chalked
         public World(SoundBank sB, ContentManager cM, GraphicsDevice gD)
         {
             // The null argument means the effect shares no effect pool.
-            effect = new BasicEffect(gD, null);
+            effect = new BasicEffect(gD);
 
             effect.Alpha = 1.0f;
             effect.DiffuseColor = new Vector3(0.5f, 0.5f, 0.5f);

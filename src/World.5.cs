@@ -279,8 +279,7 @@ namespace Chalked
         {
             // Depth testing is off while depth writes stay on, so the arrows draw over everything
             // already on screen. Both settings stay in effect after this method returns.
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = false;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.None;
 
             Vector3 roomsHeightPOS = lPOS;
 

@@ -762,8 +762,7 @@ namespace Chalked
         #region [ draw ]
         public void Draw(Vector3 pPOS, float pSlopeL, float pSlopeR, GraphicsDeviceManager graphics)
         {
-            graphics.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
-            graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+            graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             // The cast to float keeps the division from being integer division, which would
             // truncate e.g. 1280/720 to 1.
             aspectRatio = graphics.GraphicsDevice.Viewport.Width / (float)graphics.GraphicsDevice.Viewport.Height;
@@ -848,7 +847,7 @@ namespace Chalked
             {
                 // Depth testing is turned off so the map markers draw over the scene, and turned
                 // back on afterward so later draws are depth-tested again.
-                graphics.GraphicsDevice.RenderState.DepthBufferEnable = false;
+                graphics.GraphicsDevice.DepthStencilState = DepthStencilState.None;
                 if (okToSetCallInNode)
                 {
                     drawCallNode();
@@ -883,7 +882,7 @@ namespace Chalked
                         drawCallNodeUnable();
                     }
                 }
-                graphics.GraphicsDevice.RenderState.DepthBufferEnable = true;
+                graphics.GraphicsDevice.DepthStencilState = DepthStencilState.Default;
             }
         }
         #endregion
