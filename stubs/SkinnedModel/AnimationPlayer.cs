@@ -17,8 +17,6 @@ namespace SkinnedModel
 
         public AnimationPlayer(SkinningData skinningData)
         {
-            if (skinningData == null)
-                throw new ArgumentNullException(nameof(skinningData));
             this.skinningData = skinningData;
             int bones = skinningData.BindPose.Count;
             boneTransforms = new Matrix[bones];
@@ -30,7 +28,7 @@ namespace SkinnedModel
         /// <summary>Starts the clip at time zero from the bind pose.</summary>
         public void StartClip(AnimationClip clip)
         {
-            currentClip = clip ?? throw new ArgumentNullException(nameof(clip));
+            currentClip = clip;
             currentTime = TimeSpan.Zero;
             currentKeyframe = 0;
             skinningData.BindPose.CopyTo(boneTransforms);
@@ -39,12 +37,8 @@ namespace SkinnedModel
         /// <summary>Moves the clip on (or to a time) and updates the bone, world and skin transforms.</summary>
         public void Update(TimeSpan time, bool relativeToCurrentTime, Matrix rootTransform)
         {
-            if (currentClip == null)
-                throw new InvalidOperationException("StartClip must be called before Update.");
             if (relativeToCurrentTime)
                 time += currentTime;
-            if (time < TimeSpan.Zero)
-                throw new ArgumentOutOfRangeException(nameof(time));
 
             // Wrap past the end; a clip of zero duration stays at time zero.
             long duration = currentClip.Duration.Ticks;
