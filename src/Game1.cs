@@ -339,7 +339,7 @@ namespace Chalked
 
 
       this.checkForTrialMode();
-      this.checkController();
+      this.checkController(gameTime);
       this.updateAudio();
 
 
@@ -601,7 +601,7 @@ namespace Chalked
     /// Controller loss is checked only from the main menu on. It is not checked on the index reader
     /// itself (state 9), so that screen cannot keep resetting itself.
     /// </summary>
-    private void checkController()
+    private void checkController(GameTime gameTime)
     {
       if (this.gameState >= 2 &&
           this.gameState != 9 &&
@@ -612,7 +612,10 @@ namespace Chalked
         this.prevGameState = this.gameState;
         if (this.prevGameState == 4 ||
             this.prevGameState == 5)
+        {
           this.pausedInGame = true;
+          this.startPausedTime = gameTime.TotalGameTime;
+        }
 
         this.resetControllerIdx();
         this.gameState = 9;
@@ -1233,8 +1236,8 @@ namespace Chalked
         // start 10 s, end 190 s and 30 s paused give 150 s.
         this.playTime = gameTime.TotalGameTime.Subtract(startTime);
         this.playTime -= this.pausedTime; //figure out how long... and take out time for stop progressing until player pushed "back"
-        // pausedTime is cleared only here, so pauses from every stretch of one level add up until
-        // the level ends.
+        // pausedTime is cleared here and when the level is restarted or left, so only the pauses
+        // of this level add up.
         this.pausedTime = TimeSpan.Zero;
 
         this.resultScreen.ResetEndCard();
@@ -1441,6 +1444,7 @@ namespace Chalked
           this.pauseSelector.resetOptions();
 
           this.pausedInGame = false;   //cancel paused screen....
+          this.pausedTime = TimeSpan.Zero;
 
           if (!difficulty.hasSelectedDebugMode)
           {
@@ -1534,8 +1538,9 @@ namespace Chalked
             this.pauseSelector.resetOptions();
             this.mainMenu.resetOptions();
             // Quitting to the menu clears pausedInGame, so later option and help screens return to
-            // the menu. pausedTime is left as it is.
+            // the menu. pausedTime is cleared, as it is at a restart.
             this.pausedInGame = false;
+            this.pausedTime = TimeSpan.Zero;
             this.gameState = 2;
           }
         }

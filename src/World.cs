@@ -70,7 +70,7 @@ namespace Chalked
         /// Must match the unwalkable code written into tileMap; changing one without the other
         /// makes every default cell walkable.
         /// </summary>
-        public int tileMapNode_unwalkable = 9;
+        public int tileMapNode_unwalkable = 0;
         /// <summary>
         /// Must match the ground code used in tileMapSidewalk; 11 marks sidewalk in the same map.
         /// </summary>
