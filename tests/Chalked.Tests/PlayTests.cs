@@ -14,6 +14,7 @@ namespace Chalked.Tests
         readonly ITestOutputHelper output;
         public PlayTests(ITestOutputHelper output) { this.output = output; }
 
+        /// <summary>World's building names in address order (0 to 29), for their door fields.</summary>
         static readonly string[] Buildings = { "Apartments", "Arcade", "ArtSupplies", "Bakery", "BookStore",
             "BurgerPlace", "ChineseFood", "CoffeeShop", "Comics", "ComputerStore", "Construction",
             "ConvenienceStore", "DollarStore", "ElectronicComponents", "FlowerShop", "Gallery", "GlassesStore",
@@ -29,9 +30,15 @@ namespace Chalked.Tests
                 object world = GameRunner.Get<object>(rm, "world");
                 List<bool> destroyed = GameRunner.Get<List<bool>>(world, "buildingsDestroyed");
 
+                // The left stick walks the bomber from the park start.
+                GamePad.TestKeys.Add(Keys.W);
+                game.Frames(10);
+                GamePad.TestKeys.Remove(Keys.W);
+                Assert.NotEqual(new Vector2(122, 557), GameRunner.Get<Vector2>(rm, "playerTileMapPOS"));
+
                 // The first building step by step: Y at a door enters, a wrong press starts the
                 // count again, the prompted presses arm it, B leaves and A detonates.
-                Vector2 door = ClearDoor(game, rm, 0);
+                Vector2 door = ClearDoor(rm, 0);
                 PlaceBomber(rm, door);
                 game.Frames(1);
                 Assert.True(GameRunner.Get<bool>(rm, "okToEnterBuilding"));
@@ -52,7 +59,7 @@ namespace Chalked.Tests
                 GameRunner.Set(rm, "playerBombSetCountMax", 1);
                 for (int k = 1; k < 30; k++)
                 {
-                    PlaceBomber(rm, ClearDoor(game, rm, k));
+                    PlaceBomber(rm, ClearDoor(rm, k));
                     game.Frames(1);
                     game.Press(Keys.Y);
                     Assert.True(GameRunner.Get<bool>(rm, "isInsideBuilding"), "could not enter building " + k);
@@ -276,7 +283,7 @@ namespace Chalked.Tests
         }
 
         /// <summary>The door (row, col) of the building farthest from every guard.</summary>
-        static Vector2 ClearDoor(GameRunner game, object rm, int building)
+        static Vector2 ClearDoor(object rm, int building)
         {
             object world = GameRunner.Get<object>(rm, "world");
             Vector2 best = Vector2.Zero;
