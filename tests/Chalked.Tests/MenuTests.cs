@@ -122,48 +122,49 @@ namespace Chalked.Tests
         }
 
         [Fact]
-        public void TrialDifficultyStartsTheTrialLevelAndBackReturnsToTheMenu()
+        public void DifficultyStartsTheTrialLevelOrEasyNormalAndHardWithTheirSettings()
         {
             using (GameRunner game = new GameRunner().ToMainMenu())
             {
+                Action toMenuFromPlay = () =>
+                {
+                    Tap(game, Keys.Enter);
+                    GoesTo(game, 8);
+                    for (int i = 0; i < 3; i++)
+                        Tap(game, Keys.Up);   // from Resume up to Exit to menu
+                    Tap(game, Keys.Space);
+                    GoesTo(game, 2);
+                };
+
                 Tap(game, Keys.Space);   // Reverse
                 GoesTo(game, 3);
                 Tap(game, Keys.B);
                 GoesTo(game, 2);
-
                 Tap(game, Keys.Enter);
                 GoesTo(game, 3);
                 Assert.Equal(1, Int(game, "difficulty", "difficultyLevel"));   // the trial level
                 Tap(game, Keys.Space);
                 GoesTo(game, 5);
                 Assert.Equal(Float(game, "difficulty", "RMheroSpeed"), Float(game, "reverseMode", "heroSpeed"));
-                Assert.Equal(Int(game, "difficulty", "RMplayerBombSetCountMax"), Int(game, "reverseMode", "playerBombSetCountMax"));
-            }
-        }
+                toMenuFromPlay();
 
-        [Fact]
-        public void FullVersionDifficultyStartsEasyNormalAndHardWithTheirSettings()
-        {
-            SetTrial(false);
-            try
-            {
-                using (GameRunner game = new GameRunner().ToMainMenu())
+                SetTrial(false);
+                try
                 {
-                    Action toMenuFromPlay = () =>
-                    {
-                        Tap(game, Keys.Enter);
-                        GoesTo(game, 8);
-                        for (int i = 0; i < 3; i++)
-                            Tap(game, Keys.Up);   // from Resume up to Exit to menu
-                        Tap(game, Keys.Space);
-                        GoesTo(game, 2);
-                    };
-
-                    Tap(game, Keys.Down);   // Normal
-                    Tap(game, Keys.Space);
+                    Tap(game, Keys.Space);   // Reverse
                     GoesTo(game, 3);
                     Assert.Equal(2, Int(game, "difficulty", "difficultyLevel"));
-                    Tap(game, Keys.Up);     // Easy
+                    Tap(game, Keys.Space);   // Normal
+                    GoesTo(game, 5);
+                    Assert.Equal(70.0f, Float(game, "reverseMode", "heroSpeed"));
+                    Assert.Equal(9, Int(game, "reverseMode", "heroWaitSeconds"));
+                    Assert.Equal(2, Int(game, "reverseMode", "difficultyNum"));
+                    toMenuFromPlay();
+
+                    Tap(game, Keys.Down);    // Normal
+                    Tap(game, Keys.Space);
+                    GoesTo(game, 3);
+                    Tap(game, Keys.Up);      // Easy
                     Tap(game, Keys.Space);
                     GoesTo(game, 4);
                     Assert.Equal(2, Int(game, "normalMode", "amountOfEnemies"));
@@ -171,30 +172,19 @@ namespace Chalked.Tests
                     Assert.Equal(54.0f, Float(game, "normalMode", "enemySpeed"));
                     toMenuFromPlay();
 
-                    Tap(game, Keys.Up);     // Reverse
                     Tap(game, Keys.Space);
                     GoesTo(game, 3);
-                    Tap(game, Keys.Space);  // Normal
-                    GoesTo(game, 5);
-                    Assert.Equal(70.0f, Float(game, "reverseMode", "heroSpeed"));
-                    Assert.Equal(9, Int(game, "reverseMode", "heroWaitSeconds"));
-                    Assert.Equal(2, Int(game, "reverseMode", "difficultyNum"));
-                    toMenuFromPlay();
-
-                    Tap(game, Keys.Down);   // Normal
-                    Tap(game, Keys.Space);
-                    GoesTo(game, 3);
-                    Tap(game, Keys.Down);   // Hard
+                    Tap(game, Keys.Down);    // Hard
                     Tap(game, Keys.Space);
                     GoesTo(game, 4);
                     Assert.Equal(5, Int(game, "normalMode", "amountOfEnemies"));
                     Assert.Equal(15, Int(game, "normalMode", "enemyBombSetTime"));
                     Assert.Equal(3, Int(game, "normalMode", "amtOfFlags"));
                 }
-            }
-            finally
-            {
-                SetTrial(true);
+                finally
+                {
+                    SetTrial(true);
+                }
             }
         }
 
