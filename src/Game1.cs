@@ -123,6 +123,7 @@ namespace Chalked
         // not the pause screen.
         this.resetControllerIdx();
         this.pausedInGame = false;
+        this.pausedTime = TimeSpan.Zero;
         this.findingInitialPlayerIdx = true;
         this.gameState = 9;
       }

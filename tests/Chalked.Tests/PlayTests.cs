@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 using Xunit.Abstractions;
@@ -166,6 +167,26 @@ namespace Chalked.Tests
                 Assert.True(game.PressUntilStateLeaves(Keys.Enter));
                 Assert.True(game.Until(() => game.State == 8, 100), "state " + game.State);
                 game.Press(Keys.B);
+                ToPlay(game);
+                AssertPlayTimeAfterCatch(game, rm);
+
+                // A resumed pause, then the gamer signs out and is sent to the menu: the next
+                // level counts none of it.
+                Assert.True(game.PressUntilStateLeaves(Keys.Enter, 300));
+                ToPlay(game);
+                game.Press(Keys.Enter);
+                game.Frames(90);
+                game.Press(Keys.B);
+                System.Reflection.FieldInfo signedOut = typeof(SignedInGamer).GetField("SignedOut",
+                    System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+                ((EventHandler<SignedOutEventArgs>)signedOut.GetValue(null))(null, new SignedOutEventArgs(new SignedInGamer(PlayerIndex.One)));
+                Assert.Equal(9, game.State);
+                game.Frames(20);
+                Assert.True(game.PressUntilStateLeaves(Keys.Enter));
+                Assert.True(game.Until(() => game.State == 2, 100), "state " + game.State);
+                Assert.True(game.PressUntilStateLeaves(Keys.Enter));
+                Assert.True(game.Until(() => game.State == 3, 300), "state " + game.State);
+                Assert.True(game.PressUntilStateLeaves(Keys.Enter));
                 ToPlay(game);
                 AssertPlayTimeAfterCatch(game, rm);
             }
