@@ -621,16 +621,17 @@ namespace Chalked
 		{
 			//all enemies are gone, so level should end, let's check if player won or not
 			bool levelIsOver = true;
+			buildingsLeft = 0;
 
 			// Scans only the first 30 entries of buildingsDestroyed, so the win/lose test assumes
 			// the map has 30 buildings; levelIsOver stays true only when every one of them is
-			// destroyed.
+			// destroyed. The standing ones are counted for the result screen.
 			for (int iIdx = 0; iIdx < 30; iIdx++)
 			{
 				if (!world.buildingsDestroyed[iIdx])
 				{
 					levelIsOver = false;
-					break;
+					buildingsLeft++;
 				}
 			}
 
@@ -954,12 +955,11 @@ namespace Chalked
 				// Slot 0 of listOfRangePOS is always the player, added first in createNPCEnemy.
 				// The helper slots come from the appends in createNPCHelper.
 				npcEnemyGroup[i].listOfRangePOS[0] = playerTileMapPOS;
-				// The loop starts at j = 1, so helper 0 is never refreshed, and helper j goes into
-				// slot j rather than j + 1. That entry only exists when the enemy was created
+				// Helper j goes into slot j + 1. That entry only exists when the enemy was created
 				// before that helper was appended.
-				for (int j = 1; j < npcHelperGroup.Count; j++)
+				for (int j = 0; j < npcHelperGroup.Count; j++)
 				{
-					npcEnemyGroup[i].listOfRangePOS[j] = npcHelperGroup[j].npcTileMapPOS;
+					npcEnemyGroup[i].listOfRangePOS[j + 1] = npcHelperGroup[j].npcTileMapPOS;
 				}
 			}
 		}
@@ -1120,11 +1120,11 @@ namespace Chalked
 
 		private void checkBuildingsQuadrantAll(int cNPCEIdx)
 		{
-			// Quadrants split at half the map in rows and in columns. The tests use <= and >=, so
-			// a position exactly on the midline falls into the lower-numbered quadrant. Buildings
-			// are only searched when at least one helper exists, because surrounding needs a
-			// helper or the player at each door.
-			if (npcEnemyGroup[cNPCEIdx].npcTileMapPOS.X <= world.tileMapRowsMax / 2 && npcEnemyGroup[cNPCEIdx].npcTileMapPOS.Y <= world.tileMapColsMax / 2)
+			// Quadrants split at the centre roads, row 335 and column 360, as the buildings'
+			// lists below do. The tests use <= and >=, so a position exactly on a split line
+			// falls into the lower-numbered quadrant. Buildings are only searched when at least
+			// one helper exists, because surrounding needs a helper or the player at each door.
+			if (npcEnemyGroup[cNPCEIdx].npcTileMapPOS.X <= 335 && npcEnemyGroup[cNPCEIdx].npcTileMapPOS.Y <= 360)
 			{
 				npcEnemyGroup[cNPCEIdx].quadrant = 1;
 				if (npcHelperGroup.Count > 0)
@@ -1132,7 +1132,7 @@ namespace Chalked
 					checkBuildingsQuadrantOne(cNPCEIdx);
 				}
 			}
-			else if (npcEnemyGroup[cNPCEIdx].npcTileMapPOS.X <= world.tileMapRowsMax / 2 && npcEnemyGroup[cNPCEIdx].npcTileMapPOS.Y >= world.tileMapColsMax / 2)
+			else if (npcEnemyGroup[cNPCEIdx].npcTileMapPOS.X <= 335 && npcEnemyGroup[cNPCEIdx].npcTileMapPOS.Y >= 360)
 			{
 				npcEnemyGroup[cNPCEIdx].quadrant = 2;
 				if (npcHelperGroup.Count > 0)
@@ -1140,7 +1140,7 @@ namespace Chalked
 					checkBuildingsQuadrantTwo(cNPCEIdx);
 				}
 			}
-			else if (npcEnemyGroup[cNPCEIdx].npcTileMapPOS.X >= world.tileMapRowsMax / 2 && npcEnemyGroup[cNPCEIdx].npcTileMapPOS.Y <= world.tileMapColsMax / 2)
+			else if (npcEnemyGroup[cNPCEIdx].npcTileMapPOS.X >= 335 && npcEnemyGroup[cNPCEIdx].npcTileMapPOS.Y <= 360)
 			{
 				npcEnemyGroup[cNPCEIdx].quadrant = 3;
 				if (npcHelperGroup.Count > 0)
@@ -1148,7 +1148,7 @@ namespace Chalked
 					checkBuildingsQuadrantThree(cNPCEIdx);
 				}
 			}
-			else if (npcEnemyGroup[cNPCEIdx].npcTileMapPOS.X >= world.tileMapRowsMax / 2 && npcEnemyGroup[cNPCEIdx].npcTileMapPOS.Y >= world.tileMapColsMax / 2)
+			else if (npcEnemyGroup[cNPCEIdx].npcTileMapPOS.X >= 335 && npcEnemyGroup[cNPCEIdx].npcTileMapPOS.Y >= 360)
 			{
 				npcEnemyGroup[cNPCEIdx].quadrant = 4;
 				if (npcHelperGroup.Count > 0)

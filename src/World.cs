@@ -28,7 +28,7 @@ namespace Chalked
         /// Indexed [row, col] alongside tileMapClosed and tileMapSidewalk, so all three maps must
         /// share the same dimensions or lookups in one go out of range in another.
         /// </summary>
-        public int[,] tileMap; // default unwalkable 9. Habitable tile = 10;
+        public int[,] tileMap; // default unwalkable 0. Habitable tile = 10;
         /// <summary>
         /// Kept separate from tileMap so node generation can mark cells closed without losing the
         /// walkable or habitable code stored for the same cell.
@@ -67,10 +67,10 @@ namespace Chalked
         public List<Vector2> roadBlockNodeList;
 
         /// <summary>
-        /// Must match the unwalkable code written into tileMap; changing one without the other
-        /// makes every default cell walkable.
+        /// Must match the blocked code that every reader of tileMap and tileMapClosed tests for (0);
+        /// any other value makes walls, water and buildings walkable.
         /// </summary>
-        public int tileMapNode_unwalkable = 9;
+        public int tileMapNode_unwalkable = 0;
         /// <summary>
         /// Must match the ground code used in tileMapSidewalk; 11 marks sidewalk in the same map.
         /// </summary>

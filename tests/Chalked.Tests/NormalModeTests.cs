@@ -1,0 +1,143 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace Chalked.Tests
+{
+    /// <summary>
+    /// Normal mode and its result screen, reached in trial through the main menu's Normal tile and
+    /// the difficulty screen's trial level.
+    /// </summary>
+    [Collection("Controller")]
+    public class NormalModeTests
+    {
+        // A tile is 100020 / 600 = 166 units for the enemies and helpers, 166.7 for the hero.
+        const float EnemyTile = 166f, HeroTile = 166.7f;
+
+        /// <summary>Main menu, Normal tile, difficulty screen, trial level: play starts.</summary>
+        static object StartNormalMode(GameRunner game, int enemies, int bombSeconds)
+        {
+            game.ToMainMenu();
+            game.Press(Keys.Down);   // Reverse -> Normal tile
+            Assert.True(game.PressUntilStateLeaves(Keys.Space));
+            Assert.Equal(3, game.State);
+            // Shortens play: fewer enemies and a short bomb fuse in the trial level's values.
+            GameRunner.Set(game.Part("difficulty"), "NMamountOfEnemies", enemies);
+            GameRunner.Set(game.Part("difficulty"), "NMenemyBombSetTime", bombSeconds);
+            Assert.True(game.PressUntilStateLeaves(Keys.Space));
+            Assert.Equal(4, game.State);
+            return game.Part("normalMode");
+        }
+
+        static void Hold(GameRunner game, Keys key, int frames)
+        {
+            GamePad.TestKeys.Add(key);
+            game.Frames(frames);
+            GamePad.TestKeys.Remove(key);
+        }
+
+        static IList List(object owner, string field) { return GameRunner.Get<IList>(owner, field); }
+
+        static Vector2 Tile(object character) { return GameRunner.Get<Vector2>(character, "npcTileMapPOS"); }
+
+        static Vector2 HeroTileOf(object normalMode) { return GameRunner.Get<Vector2>(normalMode, "playerTileMapPOS"); }
+
+        static float Chebyshev(Vector2 a, Vector2 b) { return Math.Max(Math.Abs(a.X - b.X), Math.Abs(a.Y - b.Y)); }
+
+        /// <summary>Moves an enemy or helper onto a tile (row, column), as its own Update would.</summary>
+        static void Place(object character, float row, float col)
+        {
+            GameRunner.Set(character, "npcPOS", new Vector3(col * EnemyTile, 0, row * EnemyTile));
+            GameRunner.Set(character, "npcTileMapPOS", new Vector2(row, col));
+        }
+
+        static void PlaceHero(object normalMode, float row, float col)
+        {
+            GameRunner.Set(normalMode, "playerPOS", new Vector3((col + 0.5f) * HeroTile, 60, (row + 0.5f) * HeroTile));
+        }
+
+        [Fact]
+        public void HeroMovesTurnsPlacesFlagsAndCatchesEnemiesUntilTheResultScreen()
+        {
+            using (GameRunner game = new GameRunner())
+            {
+                object normal = StartNormalMode(game, 2, 1);
+                object world = GameRunner.Get<object>(normal, "world");
+                int[,] closed = GameRunner.Get<int[,]>(world, "tileMapClosed");
+                IList enemies = List(normal, "npcEnemyGroup");
+                IList helpers = List(normal, "npcHelperGroup");
+                List<bool> destroyed = GameRunner.Get<List<bool>>(world, "buildingsDestroyed");
+                Assert.Equal(2, enemies.Count);
+
+                // Shortens the first enemy's walk: it starts on the road just below the Bakery.
+                Place(enemies[0], 300, 515);
+
+                // Right stick turns: 6 frames at 0.1 rad from the start's 2.2 face the hero west.
+                float turn = GameRunner.Get<float>(normal, "playerControlROT");
+                Hold(game, Keys.L, 6);
+                Assert.Equal(turn - 0.6f, GameRunner.Get<float>(normal, "playerControlROT"), 3);
+
+                // Left stick runs the hero west from the road east of the Hobby Store into its wall.
+                PlaceHero(normal, 205, 445);
+                game.Frames(1);
+                Hold(game, Keys.W, 60);
+                Vector2 hero = HeroTileOf(normal);
+                Assert.InRange(hero.Y, 431, 441);
+                Assert.InRange(hero.X, 204, 207);
+                Assert.Equal(1, closed[(int)hero.X, (int)hero.Y]);
+
+                // Y opens the map with the arrow on the hero; the stick moves the arrow 20 tiles
+                // east onto the road; A places a flag there and a helper comes out to it.
+                game.Press(Keys.Y);
+                Assert.True(GameRunner.Get<bool>(normal, "isSettingCallInNode"));
+                Assert.True(GameRunner.Get<bool>(world, "viewingMap"));
+                Hold(game, Keys.D, 20);
+                Vector2 flag = GameRunner.Get<Vector2>(normal, "callInArrowTilePOS");
+                Assert.Equal(hero.Y + 20, flag.Y, 0);
+                game.Press(Keys.Space);
+                Assert.False(GameRunner.Get<bool>(normal, "isSettingCallInNode"));
+                Assert.Single(List(normal, "listOfCallinNodesPOS"));
+                Assert.Single(helpers);
+                object helper = helpers[0];
+                Assert.True(game.Until(() => GameRunner.Get<bool>(helper, "wait"), 600), "the helper did not come out");
+                Assert.InRange(Chebyshev(Tile(helper), flag), 0, 1);
+                // Every enemy steers clear of the hero and of the helper where it is now.
+                foreach (object enemy in enemies)
+                {
+                    List<Vector2> range = GameRunner.Get<List<Vector2>>(enemy, "listOfRangePOS");
+                    Assert.Equal(HeroTileOf(normal), range[0]);
+                    Assert.Equal(Tile(helper), range[1]);
+                }
+
+                // An enemy 3 tiles from the helper, on the side away from the hero, is caught.
+                object second = enemies[1];
+                Vector2 at = Tile(helper);
+                Place(second, at.X, at.Y + 3);
+                game.Frames(1);
+                Assert.True(GameRunner.Get<bool>(second, "isCaught"), "the helper did not catch the enemy");
+
+                // The first enemy, started on the road below the Bakery, blows it up.
+                Assert.True(game.Until(() => destroyed.Contains(true), 900), "no building was blown up");
+                Assert.Equal(4, game.State);
+
+                // An enemy 3 tiles from the hero is caught by the hero.
+                object first = enemies[0];
+                hero = HeroTileOf(normal);
+                Place(first, hero.X + 3, hero.Y);
+                game.Frames(1);
+                Assert.Equal(1, GameRunner.Get<int>(first, "tagged"));
+
+                // Caught enemies fall and leave; with none left the level ends on the result screen.
+                Assert.True(game.Until(() => game.State != 4, 200), "the level did not end");
+                Assert.Equal(7, game.State);
+                Assert.True(GameRunner.Get<bool>(normal, "playerWon"));
+                int standing = destroyed.GetRange(0, 30).FindAll(d => !d).Count;
+                Assert.InRange(standing, 1, 29);
+                Assert.Equal(standing, GameRunner.Get<int>(game.Part("resultScreen"), "buildingsLeftStanding"));
+            }
+        }
+    }
+}
