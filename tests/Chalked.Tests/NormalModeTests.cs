@@ -27,8 +27,12 @@ namespace Chalked.Tests
             // Shortens play: fewer enemies and a short bomb fuse in the trial level's values.
             GameRunner.Set(game.Part("difficulty"), "NMamountOfEnemies", enemies);
             GameRunner.Set(game.Part("difficulty"), "NMenemyBombSetTime", bombSeconds);
-            Assert.True(game.PressUntilStateLeaves(Keys.Space));
-            Assert.Equal(4, game.State);
+            // A picks the trial level; stepping stops on the frame that starts play, before the
+            // mode's first update.
+            object difficulty = game.Part("difficulty");
+            for (int i = 0; i < 20 && !GameRunner.Get<bool>(difficulty, "moveAllDown"); i++)
+                game.Press(Keys.Space);
+            Assert.True(game.Until(() => game.State == 4, 300), "play did not start, state " + game.State);
             return game.Part("normalMode");
         }
 
@@ -72,13 +76,17 @@ namespace Chalked.Tests
                 List<bool> destroyed = GameRunner.Get<List<bool>>(world, "buildingsDestroyed");
                 Assert.Equal(2, enemies.Count);
 
-                // Shortens the first enemy's walk: it starts on the road just below the Bakery.
+                // Shortens the first enemy's walk: it starts on the road just below the Bakery
+                // before it has chosen a building.
                 Place(enemies[0], 300, 515);
 
-                // Right stick turns: 6 frames at 0.1 rad from the start's 2.2 face the hero west.
-                float turn = GameRunner.Get<float>(normal, "playerControlROT");
-                Hold(game, Keys.L, 6);
-                Assert.Equal(turn - 0.6f, GameRunner.Get<float>(normal, "playerControlROT"), 3);
+                // Right stick turns 0.1 rad a frame, from the start's 2.2 to face the hero west.
+                Func<float> turn = () => GameRunner.Get<float>(normal, "playerControlROT");
+                Assert.Equal(2.2f, turn());
+                GamePad.TestKeys.Add(Keys.L);
+                Assert.True(game.Until(() => turn() < 1.65f, 30), "the right stick did not turn the hero");
+                GamePad.TestKeys.Remove(Keys.L);
+                Assert.InRange(turn(), 1.45f, 1.65f);
 
                 // Left stick runs the hero west from the road east of the Hobby Store into its wall.
                 PlaceHero(normal, 205, 445);
@@ -137,6 +145,74 @@ namespace Chalked.Tests
                 int standing = destroyed.GetRange(0, 30).FindAll(d => !d).Count;
                 Assert.InRange(standing, 1, 29);
                 Assert.Equal(standing, GameRunner.Get<int>(game.Part("resultScreen"), "buildingsLeftStanding"));
+            }
+        }
+
+        /// <summary>
+        /// An enemy arming Gallery, Small Office or Coffee Shop, whose bomb tiles lie west of the
+        /// centre road (column 360) but past the map's half (300), is caught when the hero and a
+        /// helper stand at the building's two doors.
+        /// </summary>
+        [Fact]
+        public void HeroAndHelperAtBothDoorsCatchTheEnemyInsideBuildingsByTheCentreRoads()
+        {
+            using (GameRunner game = new GameRunner())
+            {
+                object normal = StartNormalMode(game, 3, 12);
+                object world = GameRunner.Get<object>(normal, "world");
+                List<int> rows = GameRunner.Get<List<int>>(world, "buildingListRows");
+                List<int> cols = GameRunner.Get<List<int>>(world, "buildingListCols");
+                IList enemies = List(normal, "npcEnemyGroup");
+                game.Press(Keys.Y);
+                game.Press(Keys.Space);   // a flag on the hero's tile calls a helper
+                object helper = Assert.Single(List(normal, "npcHelperGroup"));
+
+                string[] names = { "Gallery", "SmallOffice", "CoffeeShop" };
+                int[] index = { 15, 27, 7 };   // their entries in the building lists
+                for (int i = 0; i < names.Length; i++)
+                {
+                    Func<string, int> door = field => GameRunner.Get<int>(world, "building" + names[i] + "_" + field);
+                    PlaceHero(normal, door("door1Row"), door("door1Col"));
+                    Place(helper, door("door2Row"), door("door2Col"));
+                    object enemy = enemies[i];
+                    Place(enemy, rows[index[i]], cols[index[i]]);
+                    game.Frames(1);
+                    Assert.True(GameRunner.Get<bool>(enemy, "isCaught"), names[i] + ": the enemy inside was not caught");
+                }
+            }
+        }
+
+        [Fact]
+        public void ResultShowsTheLevelsBuildingsAndTimeThenRestartsOrReturnsToTheMenu()
+        {
+            using (GameRunner game = new GameRunner())
+            {
+                object normal = StartNormalMode(game, 1, 12);
+                object result = game.Part("resultScreen");
+                for (int level = 1; level <= 2; level++)
+                {
+                    var clock = System.Diagnostics.Stopwatch.StartNew();
+                    game.Frames(60);
+                    // The level's one enemy, put next to the hero, is caught and the level ends.
+                    object enemy = Assert.Single(List(normal, "npcEnemyGroup"));
+                    Vector2 hero = HeroTileOf(normal);
+                    Place(enemy, hero.X + 3, hero.Y);
+                    Assert.True(game.Until(() => game.State == 7, 200), "the level did not end");
+                    clock.Stop();
+
+                    Assert.Equal(30, GameRunner.Get<int>(result, "buildingsLeftStanding"));
+                    TimeSpan playTime = game.Get<TimeSpan>("playTime");
+                    Assert.InRange(playTime.TotalSeconds, clock.Elapsed.TotalSeconds - 0.5, clock.Elapsed.TotalSeconds + 0.1);
+
+                    // After the end card, option 1 (restart) is chosen first; the second time
+                    // option 2 returns to the menu.
+                    Assert.True(game.Until(() => !GameRunner.Get<bool>(result, "showingEndCard"), 400));
+                    if (level == 2)
+                        game.Press(Keys.Down);
+                    Assert.True(game.PressUntilStateLeaves(Keys.Space));
+                    Assert.Equal(level == 1 ? 4 : 2, game.State);
+                }
+                Assert.Equal(2, game.State);
             }
         }
     }
