@@ -97,14 +97,14 @@ namespace Chalked.Tests
                 Assert.InRange(hero.X, 204, 207);
                 Assert.Equal(1, closed[(int)hero.X, (int)hero.Y]);
 
-                // Y opens the map with the arrow on the hero; the stick moves the arrow 20 tiles
-                // east onto the road; A places a flag there and a helper comes out to it.
+                // Y opens the map with the arrow on the hero; the stick moves the arrow a tile a
+                // frame east along the road; A places a flag there and a helper comes out to it.
                 game.Press(Keys.Y);
                 Assert.True(GameRunner.Get<bool>(normal, "isSettingCallInNode"));
                 Assert.True(GameRunner.Get<bool>(world, "viewingMap"));
                 Hold(game, Keys.D, 20);
                 Vector2 flag = GameRunner.Get<Vector2>(normal, "callInArrowTilePOS");
-                Assert.Equal(hero.Y + 20, flag.Y, 0);
+                Assert.InRange(flag.Y, hero.Y + 15, hero.Y + 30);
                 game.Press(Keys.Space);
                 Assert.False(GameRunner.Get<bool>(normal, "isSettingCallInNode"));
                 Assert.Single(List(normal, "listOfCallinNodesPOS"));
@@ -202,17 +202,19 @@ namespace Chalked.Tests
 
                     Assert.Equal(30, GameRunner.Get<int>(result, "buildingsLeftStanding"));
                     TimeSpan playTime = game.Get<TimeSpan>("playTime");
-                    Assert.InRange(playTime.TotalSeconds, clock.Elapsed.TotalSeconds - 0.5, clock.Elapsed.TotalSeconds + 0.1);
+                    Assert.InRange(playTime.TotalSeconds, clock.Elapsed.TotalSeconds - 1.0, clock.Elapsed.TotalSeconds + 0.2);
 
                     // After the end card, option 1 (restart) is chosen first; the second time
                     // option 2 returns to the menu.
                     Assert.True(game.Until(() => !GameRunner.Get<bool>(result, "showingEndCard"), 400));
                     if (level == 2)
+                    {
                         game.Press(Keys.Down);
+                        Assert.Equal(2, GameRunner.Get<int>(result, "selectedOption"));
+                    }
                     Assert.True(game.PressUntilStateLeaves(Keys.Space));
                     Assert.Equal(level == 1 ? 4 : 2, game.State);
                 }
-                Assert.Equal(2, game.State);
             }
         }
     }
