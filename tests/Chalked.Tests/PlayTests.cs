@@ -137,9 +137,7 @@ namespace Chalked.Tests
                 object rm = ToReverseMode(game);
 
                 // A resumed pause, then a restart: the new level counts none of it.
-                game.Press(Keys.Enter);
-                game.Frames(90);
-                game.Press(Keys.B);
+                PauseAndResume(game);
                 game.Press(Keys.Enter);
                 ChoosePause(game, 3);
                 ToPlay(game);
@@ -148,9 +146,7 @@ namespace Chalked.Tests
                 // A resumed pause, then exit to the menu: the next level counts none of it.
                 Assert.True(game.PressUntilStateLeaves(Keys.Enter, 300));
                 ToPlay(game);
-                game.Press(Keys.Enter);
-                game.Frames(90);
-                game.Press(Keys.B);
+                PauseAndResume(game);
                 game.Press(Keys.Enter);
                 ChoosePause(game, 1);
                 Assert.True(game.Until(() => game.State == 2, 100), "state " + game.State);
@@ -174,9 +170,7 @@ namespace Chalked.Tests
                 // level counts none of it.
                 Assert.True(game.PressUntilStateLeaves(Keys.Enter, 300));
                 ToPlay(game);
-                game.Press(Keys.Enter);
-                game.Frames(90);
-                game.Press(Keys.B);
+                PauseAndResume(game);
                 System.Reflection.FieldInfo signedOut = typeof(SignedInGamer).GetField("SignedOut",
                     System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
                 ((EventHandler<SignedOutEventArgs>)signedOut.GetValue(null))(null, new SignedOutEventArgs(new SignedInGamer(PlayerIndex.One)));
@@ -256,6 +250,14 @@ namespace Chalked.Tests
             TimeSpan played = game.Get<TimeSpan>("playTime");
             output.WriteLine("play time " + played);
             Assert.InRange(played, TimeSpan.FromTicks(game.Game.TargetElapsedTime.Ticks * 30), TimeSpan.FromSeconds(1.5));
+        }
+
+        /// <summary>Start pauses play for 90 frames, then B resumes it.</summary>
+        static void PauseAndResume(GameRunner game)
+        {
+            game.Press(Keys.Enter);
+            game.Frames(90);
+            game.Press(Keys.B);
         }
 
         /// <summary>Moves the pause menu's highlight to the option and confirms it.</summary>
