@@ -798,10 +798,9 @@ namespace Chalked
                         {
                             //End pathfinding.
                             endPathFinding(rowScan, colScan);
-                            // This break leaves only the inner loop. The outer loop stops because
-                            // npcFoundPath is checked there, and the optimizing state then takes
-                            // over on the next call.
-                            break;
+                            // Return at once, so no further node is added after the goal. The
+                            // optimizing state then takes over on the next call.
+                            return;
                         }
                         else
                         {
@@ -1372,7 +1371,7 @@ namespace Chalked
                 if (!unableToOptimize)
                 {
                     //Remove nodes from the list.
-                    for (int removeNode = toStep; removeNode > fromStep + 1; removeNode--)
+                    for (int removeNode = toStep - 1; removeNode >= fromStep; removeNode--)
                     {
                         pathFindingRowList.RemoveAt(removeNode);
                         pathFindingColList.RemoveAt(removeNode);
