@@ -528,12 +528,12 @@ namespace Chalked
                             }
                         }
                     }
-                    if (npcFoundPath || npcFoundDeadEnd)
+                    if (npcFoundPath || npcFoundDeadEnd || optimizingPath)
                         break;
                 }
                 // The cheapest neighbour found in this pass becomes the next path step. If no
                 // neighbour was free or new, currentLowCostNode keeps its previous value.
-                if (!npcFoundPath && !npcFoundDeadEnd)
+                if (!npcFoundPath && !npcFoundDeadEnd && !optimizingPath)
                 {
                     okToAddNodeToList();
                 }
@@ -721,9 +721,9 @@ namespace Chalked
                 if (!unableToOptimize)  //remove extra steps between the two optimizedIndexes
                 {
                     // Removal runs from the high index downward so earlier indices stay valid. For
-                    // r = 2 and rEnd = 9, firstOptimizedIdx is 3, so indices 9 down to 5 are
-                    // removed and indices 3 and 4 are kept.
-                    for (int rStep = lastOptimizedIdx; rStep > firstOptimizedIdx + 1; rStep--)
+                    // r = 2 and rEnd = 9, firstOptimizedIdx is 3, so indices 8 down to 3 are
+                    // removed and index 9 follows index 2.
+                    for (int rStep = lastOptimizedIdx - 1; rStep >= firstOptimizedIdx; rStep--)
                     {
                         pathFindingRowList.RemoveAt(rStep);
                         pathFindingColList.RemoveAt(rStep);
@@ -841,8 +841,8 @@ namespace Chalked
 
             // The bounds check comes first so the tile lookup below never indexes outside
             // npcTileMap.
-            if (updatePOS.Z > 0 && updatePOS.Z < unitMapRowsMax &&
-                updatePOS.X > 0 && updatePOS.X < unitMapColsMax)
+            if (updatePOS.Z > 0 && Math.Round(updatePOS.Z / (unitMapRowsMax / tileMapRowsMax)) < tileMapRowsMax &&
+                updatePOS.X > 0 && Math.Round(updatePOS.X / (unitMapColsMax / tileMapColsMax)) < tileMapColsMax)
             {
                 // The destination tile is tested before moving. Hitting a blocked tile while
                 // chasing stops the helper, starts a wait and switches it to returning to the
