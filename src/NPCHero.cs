@@ -651,7 +651,8 @@ namespace Chalked
                         {
                             endPathFinding(row, col);
 
-                            break;
+                            // Return at once, so no further node is added after the goal.
+                            return;
                         }
                         else
                         {
@@ -672,8 +673,6 @@ namespace Chalked
                         }
                     }
 
-                    // The outer loop stops early once the goal is found, because the inner break
-                    // only leaves the column loop.
                     if (npcFoundPath || npcFoundDeadEnd)
                     {
                         break;
@@ -859,9 +858,9 @@ namespace Chalked
                                     {
                                         // Entries idx0 + 2 through idx1 are removed, walking
                                         // downward so that earlier indices do not shift. For i = 2
-                                        // and j = 9: idx0 = 3, entries 9 down to 5 go, and the old
-                                        // entry 10 follows entry 4.
-                                        idx0 = i + 1; idx1 = j;
+                                        // and j = 9: idx0 = 1, entries 8 down to 3 go, and the old
+                                        // entry 9 follows entry 2.
+                                        idx0 = i - 1; idx1 = j - 1;
 
                                         unableToOptimize = false;
 
@@ -1083,7 +1082,8 @@ namespace Chalked
 
             // The trial position must be strictly inside the world bounds. A step that would leave
             // the map is simply not taken and does not trigger a wait.
-            if (tempNPCUnitPOS.Z > 0 && tempNPCUnitPOS.Z < unitMapRowsMax && tempNPCUnitPOS.X > 0 && tempNPCUnitPOS.X < unitMapColsMax)
+            if (tempNPCUnitPOS.Z > 0 && Math.Round((double)(tempNPCUnitPOS.Z / (unitMapRowsMax / tileMapRowsMax))) < tileMapRowsMax &&
+                tempNPCUnitPOS.X > 0 && Math.Round((double)(tempNPCUnitPOS.X / (unitMapColsMax / tileMapColsMax))) < tileMapColsMax)
             {
                 if (npcTileMap[(int)Math.Round((double)(tempNPCUnitPOS.Z / (unitMapRowsMax / tileMapRowsMax))), (int)Math.Round((double)(tempNPCUnitPOS.X / (unitMapColsMax / tileMapColsMax)))] != 0)
                 {
@@ -1176,7 +1176,8 @@ namespace Chalked
                     resetProcessVars();
                     
                     // An alert makes this wait end without going back to the flag and uses up the
-                    // alert. With isPatrolling still set, the hero then resumes its route.
+                    // alert. The hero then goes on patrolling or chasing; one that a blocked tile
+                    // stopped goes back to the flag.
                     if (!alertedToDestruction)
                     {
                         isReturningToFlag = true;
@@ -1184,6 +1185,7 @@ namespace Chalked
                     else if (alertedToDestruction)
                     {
                         alertedToDestruction = false;
+                        isReturningToFlag = !isPatrolling && !isChasingPlayer;
                     }
                 }
             }
