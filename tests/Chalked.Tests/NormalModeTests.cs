@@ -183,6 +183,55 @@ namespace Chalked.Tests
         }
 
         [Fact]
+        public void EnemyAndHelperPathsEndOnTheirGoalAndShortcutsKeepThemJoined()
+        {
+            using (GameRunner game = new GameRunner())
+            {
+                object normal = StartNormalMode(game, 1, 12);
+                object enemy = Assert.Single(List(normal, "npcEnemyGroup"));
+                Assert.True(game.Until(() => GameRunner.Get<bool>(enemy, "hasChosenNode"), 10));
+
+                // An enemy one row below its building's goal tile plots a path that ends there.
+                int index = GameRunner.Get<int>(enemy, "usingNPCSharedListIdx");
+                int goalRow = GameRunner.Get<List<int>>(enemy, "listOfBuildingRows")[index];
+                int goalCol = GameRunner.Get<List<int>>(enemy, "listOfBuildingCols")[index];
+                Place(enemy, goalRow + 1, goalCol);
+                GameRunner.Set(enemy, "isEnemySearching", false);
+                GameRunner.Set(enemy, "npcFoundPath", false);
+                Assert.True(game.Until(() => GameRunner.Get<bool>(enemy, "npcFoundPath"), 20), "the enemy found no path");
+                Assert.Equal(goalRow, GameRunner.Get<List<int>>(enemy, "pathFindingRowList")[^1]);
+                Assert.Equal(goalCol, GameRunner.Get<List<int>>(enemy, "pathFindingColList")[^1]);
+
+                AssertShortcutJoinsPath(game, enemy);
+
+                game.Press(Keys.Y);
+                game.Press(Keys.Space);   // a flag on the hero's tile calls a helper
+                AssertShortcutJoinsPath(game, Assert.Single(List(normal, "npcHelperGroup")));
+            }
+        }
+
+        /// <summary>
+        /// Hands an enemy, helper or guard a plotted path whose fifth node touches the first, so
+        /// the three nodes between are a detour. Shortening it keeps the first node and goes on from
+        /// the fifth.
+        /// </summary>
+        internal static void AssertShortcutJoinsPath(GameRunner game, object character)
+        {
+            List<int> rows = GameRunner.Get<List<int>>(character, "pathFindingRowList");
+            List<int> cols = GameRunner.Get<List<int>>(character, "pathFindingColList");
+            rows.Clear();
+            rows.AddRange(new[] { 10, 10, 10, 11, 11, 12 });
+            cols.Clear();
+            cols.AddRange(new[] { 10, 11, 12, 12, 11, 11 });
+            GameRunner.Set(character, "npcFoundPath", false);
+            GameRunner.Set(character, "optimizingPath", true);
+            GameRunner.Set(character, "unableToOptimize", false);
+            Assert.True(game.Until(() => GameRunner.Get<bool>(character, "npcFoundPath"), 10), "the path was not finished");
+            Assert.Equal(new[] { 10, 11, 12 }, rows);
+            Assert.Equal(new[] { 10, 11, 11 }, cols);
+        }
+
+        [Fact]
         public void ResultShowsTheLevelsBuildingsAndTimeThenRestartsOrReturnsToTheMenu()
         {
             using (GameRunner game = new GameRunner())
