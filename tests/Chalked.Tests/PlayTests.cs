@@ -84,6 +84,35 @@ namespace Chalked.Tests
         }
 
         [Fact]
+        public void AGuardStoppedByAWallAndThenAlertedGoesBackToItsFlag()
+        {
+            using (GameRunner game = new GameRunner())
+            {
+                object rm = ToReverseMode(game);
+                object guard = Guards(rm)[0];
+                // Shortens the wait; a guard on the road east of the Hobby Store spots the bomber
+                // 25 tiles west, past the store, drops its flag and runs after the bomber.
+                GameRunner.Set(guard, "timerEndWaiting", 1);
+                GameRunner.Set(guard, "npcPOS", new Vector3(445 * 166f, 0, 205 * 166f));
+                PlaceBomber(rm, new Vector2(205, 420));
+                Assert.True(game.Until(() => GameRunner.Get<bool>(guard, "isChasingPlayer"), 3));
+                Assert.False(GameRunner.Get<bool>(guard, "isPatrolling"));
+
+                // The bomber gets away; the guard runs on into the store's wall and waits.
+                PlaceBomber(rm, new Vector2(205, 340));
+                Assert.True(game.Until(() => GameRunner.Get<bool>(guard, "wait"), 120), "the guard did not reach the wall");
+                Assert.False(GameRunner.Get<bool>(guard, "isChasingPlayer"));
+
+                // A blast nearby alerts it while it waits, as blowBuilding does; after the wait it
+                // plots its way back to the flag.
+                GameRunner.Set(guard, "alertedToDestruction", true);
+                Assert.True(game.Until(() => !GameRunner.Get<bool>(guard, "wait"), 200), "the wait did not end");
+                Assert.True(GameRunner.Get<bool>(guard, "isReturningToFlag"), "the alerted guard stood still");
+                NormalModeTests.AssertShortcutJoinsPath(game, guard);
+            }
+        }
+
+        [Fact]
         public void PauseResumesRestartsOpensSettingsAndHowToPlayAndExits()
         {
             using (GameRunner game = new GameRunner())
