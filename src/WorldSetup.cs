@@ -17,303 +17,303 @@ namespace Chalked
         private void setupTileNodeBuildingWallsClosed()
         {
             // 3x3 blocks centred on each listed tile, because the offsets run from -1 to 1.
-            for (int o = -1; o < 2; o++)
+            for (int row = -1; row < 2; row++)
             {
-                for (int p = -1; p < 2; p++)
+                for (int col = -1; col < 2; col++)
                 {
-                    tileMapClosed[(int)(539 + o), (int)(388 + p)] = tileMapNode_unwalkable;
-                    tileMapClosed[(int)(548 + o), (int)(108 + p)] = tileMapNode_unwalkable;
-                    tileMapClosed[(int)(362 + o), (int)(110 + p)] = tileMapNode_unwalkable;
-                    tileMapClosed[(int)(362 + o), (int)(320 + p)] = tileMapNode_unwalkable;
-                    tileMapClosed[(int)(309 + o), (int)(400 + p)] = tileMapNode_unwalkable;
-                    tileMapClosed[(int)(119 + o), (int)(320 + p)] = tileMapNode_unwalkable;
+                    tileMapClosed[539 + row, 388 + col] = tileMapNode_unwalkable;
+                    tileMapClosed[548 + row, 108 + col] = tileMapNode_unwalkable;
+                    tileMapClosed[362 + row, 110 + col] = tileMapNode_unwalkable;
+                    tileMapClosed[362 + row, 320 + col] = tileMapNode_unwalkable;
+                    tileMapClosed[309 + row, 400 + col] = tileMapNode_unwalkable;
+                    tileMapClosed[119 + row, 320 + col] = tileMapNode_unwalkable;
                 }
             }
             // 4x4 block starting at (62, 308) and growing toward higher rows and columns.
-            for (int q = 0; q < 4; q++)
+            for (int row = 0; row < 4; row++)
             {
-                for (int r = 0; r < 4; r++)
+                for (int col = 0; col < 4; col++)
                 {
-                    tileMapClosed[(int)(62 + q), (int)(308 + r)] = tileMapNode_unwalkable; // inab
+                    tileMapClosed[62 + row, 308 + col] = tileMapNode_unwalkable; // inab
                 }
             }
-            for (int s = 0; s < 3; s++)
+            for (int row = 0; row < 3; row++)
             {
-                for (int t = 0; t < 3; t++)
+                for (int col = 0; col < 3; col++)
                 {
-                    tileMapClosed[(int)(308 + s), (int)(404 + t)] = tileMapNode_unwalkable; // underground passage
+                    tileMapClosed[308 + row, 404 + col] = tileMapNode_unwalkable; // underground passage
                 }
             }
-            for (int u = 0; u < 3; u++)
+            for (int row = 0; row < 3; row++)
             {
-                for (int v = 0; v < 8; v++)
+                for (int col = 0; col < 8; col++)
                 {
-                    tileMapClosed[(int)(547 + u), (int)(110 + v)] = tileMapNode_unwalkable; // undergorund passage
+                    tileMapClosed[547 + row, 110 + col] = tileMapNode_unwalkable; // undergorund passage
                 }
             }
             // Water areas are rectangles given by a corner and a size; e.g. this one covers rows
             // 500 to 535 and columns 433 to 548.
-            for (int w = 0; w < 36; w++)
+            for (int row = 0; row < 36; row++)
             {
-                for (int x = 0; x < 116; x++)
+                for (int col = 0; col < 116; col++)
                 {
-                    tileMapClosed[(int)(500 + w), (int)(433 + x)] = tileMapNode_unwalkable; // water
+                    tileMapClosed[500 + row, 433 + col] = tileMapNode_unwalkable; // water
                 }
             }
-            for (int y = 0; y < 56; y++)
+            for (int row = 0; row < 56; row++)
             {
-                for (int z = 0; z < 14; z++)
+                for (int col = 0; col < 14; col++)
                 {
-                    tileMapClosed[(int)(479 + y), (int)(585 + z)] = tileMapNode_unwalkable; // water
+                    tileMapClosed[479 + row, 585 + col] = tileMapNode_unwalkable; // water
                 }
             }
-            for (int aa = 0; aa < 44; aa++)
+            for (int row = 0; row < 44; row++)
             {
-                for (int ab = 0; ab < 59; ab++)
+                for (int col = 0; col < 59; col++)
                 {
-                    tileMapClosed[(int)(372 + aa), (int)(540 + ab)] = tileMapNode_unwalkable; // water
+                    tileMapClosed[372 + row, 540 + col] = tileMapNode_unwalkable; // water
                 }
             }
-            for (int ac = 0; ac < 42; ac++)
+            for (int row = 0; row < 42; row++)
             {
-                for (int ad = 0; ad < 25; ad++)
+                for (int col = 0; col < 25; col++)
                 {
-                    tileMapClosed[(int)(258 + ac), (int)(574 + ad)] = tileMapNode_unwalkable; // water
+                    tileMapClosed[258 + row, 574 + col] = tileMapNode_unwalkable; // water
                 }
             }
-            for (int ae = 0; ae < 23; ae++)
+            for (int row = 0; row < 23; row++)
             {
-                for (int af = 0; af < 273; af++)
+                for (int col = 0; col < 273; col++)
                 {
-                    tileMapClosed[(int)(0 + ae), (int)(326 + af)] = tileMapNode_unwalkable; // water
+                    tileMapClosed[row, 326 + col] = tileMapNode_unwalkable; // water
                 }
             }
-            for (int ag = 0; ag < 61; ag++)
+            for (int row = 0; row < 61; row++)
             {
-                for (int ah = 0; ah < 329; ah++)
+                for (int col = 0; col < 329; col++)
                 {
-                    tileMapClosed[(int)(0 + ag), (int)(0 + ah)] = tileMapNode_unwalkable; // water
+                    tileMapClosed[row, col] = tileMapNode_unwalkable; // water
                 }
             }
             // Columns 0 to 36 across 600 rows, so the array needs at least 600 rows.
-            for (int ai = 0; ai < 600; ai++)
+            for (int row = 0; row < tileMapRowsMax; row++)
             {
-                for (int aj = 0; aj < 37; aj++)
+                for (int col = 0; col < 37; col++)
                 {
-                    tileMapClosed[(int)(0 + ai), (int)(0 + aj)] = tileMapNode_unwalkable; // water
+                    tileMapClosed[row, col] = tileMapNode_unwalkable; // water
                 }
             }
             // Building footprints run from a negative offset up to one less than the positive
             // bound around the building's stored row and column, so a footprint is not centred;
             // e.g. rows -52 to 49 give 102 rows.
-            for (int ak = -52; ak < 50; ak++)
+            for (int row = -52; row < 50; row++)
             {
-                for (int al = -27; al < 24; al++)
+                for (int col = -27; col < 24; col++)
                 {
-                    tileMapClosed[(int)(buildingApartmentsRow + ak), (int)(buildingApartmentsCol + al)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingApartmentsRow + row, buildingApartmentsCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int am = -25; am < 23; am++)
+            for (int row = -25; row < 23; row++)
             {
-                for (int an = -25; an < 23; an++)
+                for (int col = -25; col < 23; col++)
                 {
-                    tileMapClosed[(int)(buildingArcadeRow + am), (int)(buildingArcadeCol + an)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingArcadeRow + row, buildingArcadeCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int ao = -30; ao < 26; ao++)
+            for (int row = -30; row < 26; row++)
             {
-                for (int ap = -30; ap < 28; ap++)
+                for (int col = -30; col < 28; col++)
                 {
-                    tileMapClosed[(int)(buildingArtSuppliesRow + ao), (int)(buildingArtSuppliesCol + ap)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingArtSuppliesRow + row, buildingArtSuppliesCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int aq = -21; aq < 18; aq++)
+            for (int row = -21; row < 18; row++)
             {
-                for (int ar = -22; ar < 19; ar++)
+                for (int col = -22; col < 19; col++)
                 {
-                    tileMapClosed[(int)(buildingBakeryRow + aq), (int)(buildingBakeryCol + ar)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingBakeryRow + row, buildingBakeryCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int asx = -47; asx < 44; asx++)
+            for (int row = -47; row < 44; row++)
             {
-                for (int at = -30; at < 27; at++)
+                for (int col = -30; col < 27; col++)
                 {
-                    tileMapClosed[(int)(buildingBookStoreRow + asx), (int)(buildingBookStoreCol + at)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingBookStoreRow + row, buildingBookStoreCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int au = -21; au < 18; au++)
+            for (int row = -21; row < 18; row++)
             {
-                for (int av = -23; av < 19; av++)
+                for (int col = -23; col < 19; col++)
                 {
-                    tileMapClosed[(int)(buildingBurgerPlaceRow + au), (int)(buildingBurgerPlaceCol + av)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingBurgerPlaceRow + row, buildingBurgerPlaceCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int aw = -21; aw < 20; aw++)
+            for (int row = -21; row < 20; row++)
             {
-                for (int ax = -22; ax < 20; ax++)
+                for (int col = -22; col < 20; col++)
                 {
-                    tileMapClosed[(int)(buildingChineseFoodRow + aw), (int)(buildingChineseFoodCol + ax)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingChineseFoodRow + row, buildingChineseFoodCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int ay = -26; ay < 23; ay++)
+            for (int row = -26; row < 23; row++)
             {
-                for (int az = -25; az < 22; az++)
+                for (int col = -25; col < 22; col++)
                 {
-                    tileMapClosed[(int)(buildingCoffeeShopRow + ay), (int)(buildingCoffeeShopCol + az)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingCoffeeShopRow + row, buildingCoffeeShopCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int ba = -25; ba < 23; ba++)
+            for (int row = -25; row < 23; row++)
             {
-                for (int bb = -22; bb < 23; bb++)
+                for (int col = -22; col < 23; col++)
                 {
-                    tileMapClosed[(int)(buildingComicsRow + ba), (int)(buildingComicsCol + bb)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingComicsRow + row, buildingComicsCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int bc = -15; bc < 13; bc++)
+            for (int row = -15; row < 13; row++)
             {
-                for (int bd = -19; bd < 17; bd++)
+                for (int col = -19; col < 17; col++)
                 {
-                    tileMapClosed[(int)(buildingComputerStoreRow + bc), (int)(buildingComputerStoreCol + bd)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingComputerStoreRow + row, buildingComputerStoreCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int bf = -29; bf < 25; bf++)
+            for (int row = -29; row < 25; row++)
             {
-                for (int bg = -37; bg < 36; bg++)
+                for (int col = -37; col < 36; col++)
                 {
-                    tileMapClosed[(int)(buildingConstructionRow + bf), (int)(buildingConstructionCol + bg)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingConstructionRow + row, buildingConstructionCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int bh = -16; bh < 13; bh++)
+            for (int row = -16; row < 13; row++)
             {
-                for (int bi = -17; bi < 14; bi++)
+                for (int col = -17; col < 14; col++)
                 {
-                    tileMapClosed[(int)(buildingConvenienceStoreRow + bh), (int)(buildingConvenienceStoreCol + bi)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingConvenienceStoreRow + row, buildingConvenienceStoreCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int bj = -33; bj < 30; bj++)
+            for (int row = -33; row < 30; row++)
             {
-                for (int bk = -29; bk < 26; bk++)
+                for (int col = -29; col < 26; col++)
                 {
-                    tileMapClosed[(int)(buildingDollarStoreRow + bj), (int)(buildingDollarStoreCol + bk)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingDollarStoreRow + row, buildingDollarStoreCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int bl = -25; bl < 22; bl++)
+            for (int row = -25; row < 22; row++)
             {
-                for (int bm = -35; bm < 33; bm++)
+                for (int col = -35; col < 33; col++)
                 {
-                    tileMapClosed[(int)(buildingElectronicComponentsRow + bl), (int)(buildingElectronicComponentsCol + bm)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingElectronicComponentsRow + row, buildingElectronicComponentsCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int bn = -26; bn < 23; bn++)
+            for (int row = -26; row < 23; row++)
             {
-                for (int bo = -25; bo < 22; bo++)
+                for (int col = -25; col < 22; col++)
                 {
-                    tileMapClosed[(int)(buildingFlowerShopRow + bn), (int)(buildingFlowerShopCol + bo)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingFlowerShopRow + row, buildingFlowerShopCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int bp = -15; bp < 11; bp++)
+            for (int row = -15; row < 11; row++)
             {
-                for (int bq = -18; bq < 15; bq++)
+                for (int col = -18; col < 15; col++)
                 {
-                    tileMapClosed[(int)(buildingGalleryRow + bp), (int)(buildingGalleryCol + bq)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingGalleryRow + row, buildingGalleryCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int br = -20; br < 16; br++)
+            for (int row = -20; row < 16; row++)
             {
-                for (int bs = -22; bs < 19; bs++)
+                for (int col = -22; col < 19; col++)
                 {
-                    tileMapClosed[(int)(buildingGlassesStoreRow + br), (int)(buildingGlassesStoreCol + bs)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingGlassesStoreRow + row, buildingGlassesStoreCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int bt = -24; bt < 23; bt++)
+            for (int row = -24; row < 23; row++)
             {
-                for (int bu = -23; bu < 20; bu++)
+                for (int col = -23; col < 20; col++)
                 {
-                    tileMapClosed[(int)(buildingGroceryStoreRow + bt), (int)(buildingGroceryStoreCol + bu)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingGroceryStoreRow + row, buildingGroceryStoreCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int bv = -17; bv < 13; bv++)
+            for (int row = -17; row < 13; row++)
             {
-                for (int bw = -19; bw < 17; bw++)
+                for (int col = -19; col < 17; col++)
                 {
-                    tileMapClosed[(int)(buildingHatStoreRow + bv), (int)(buildingHatStoreCol + bw)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingHatStoreRow + row, buildingHatStoreCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int bx = -16; bx < 14; bx++)
+            for (int row = -16; row < 14; row++)
             {
-                for (int by = -20; by < 17; by++)
+                for (int col = -20; col < 17; col++)
                 {
-                    tileMapClosed[(int)(buildingHobbyStoreRow + bx), (int)(buildingHobbyStoreCol + by)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingHobbyStoreRow + row, buildingHobbyStoreCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int bz = -20; bz < 16; bz++)
+            for (int row = -20; row < 16; row++)
             {
-                for (int ca = -22; ca < 20; ca++)
+                for (int col = -22; col < 20; col++)
                 {
-                    tileMapClosed[(int)(buildingImportToysRow + bz), (int)(buildingImportToysCol + ca)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingImportToysRow + row, buildingImportToysCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int cb = -16; cb < 14; cb++)
+            for (int row = -16; row < 14; row++)
             {
-                for (int cc = -16; cc < 13; cc++)
+                for (int col = -16; col < 13; col++)
                 {
-                    tileMapClosed[(int)(buildingOldBookStoreRow + cb), (int)(buildingOldBookStoreCol + cc)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingOldBookStoreRow + row, buildingOldBookStoreCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int cd = -18; cd < 15; cd++)
+            for (int row = -18; row < 15; row++)
             {
-                for (int ce = -17; ce < 14; ce++)
+                for (int col = -17; col < 14; col++)
                 {
-                    tileMapClosed[(int)(buildingOldShopRow + cd), (int)(buildingOldShopCol + ce)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingOldShopRow + row, buildingOldShopCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int cf = -47; cf < 45; cf++)
+            for (int row = -47; row < 45; row++)
             {
-                for (int cg = -35; cg < 33; cg++)
+                for (int col = -35; col < 33; col++)
                 {
-                    tileMapClosed[(int)(buildingPizzaShopRow + cf), (int)(buildingPizzaShopCol + cg)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingPizzaShopRow + row, buildingPizzaShopCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int ch = -17; ch < 14; ch++)
+            for (int row = -17; row < 14; row++)
             {
-                for (int ci = -18; ci < 15; ci++)
+                for (int col = -18; col < 15; col++)
                 {
-                    tileMapClosed[(int)(buildingPrintingStoreRow + ch), (int)(buildingPrintingStoreCol + ci)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingPrintingStoreRow + row, buildingPrintingStoreCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int cj = -20; cj < 18; cj++)
+            for (int row = -20; row < 18; row++)
             {
-                for (int ck = -21; ck < 18; ck++)
+                for (int col = -21; col < 18; col++)
                 {
-                    tileMapClosed[(int)(buildingRecordStoreRow + cj), (int)(buildingRecordStoreCol + ck)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingRecordStoreRow + row, buildingRecordStoreCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int cl = -16; cl < 14; cl++)
+            for (int row = -16; row < 14; row++)
             {
-                for (int cm = -17; cm < 14; cm++)
+                for (int col = -17; col < 14; col++)
                 {
-                    tileMapClosed[(int)(buildingRentalStoreRow + cl), (int)(buildingRentalStoreCol + cm)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingRentalStoreRow + row, buildingRentalStoreCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int cn = -15; cn < 13; cn++)
+            for (int row = -15; row < 13; row++)
             {
-                for (int co = -22; co < 15; co++)
+                for (int col = -22; col < 15; col++)
                 {
-                    tileMapClosed[(int)(buildingSmallOfficeRow + cn), (int)(buildingSmallOfficeCol + co)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingSmallOfficeRow + row, buildingSmallOfficeCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int cp = -20; cp < 18; cp++)
+            for (int row = -20; row < 18; row++)
             {
-                for (int cq = -17; cq < 15; cq++)
+                for (int col = -17; col < 15; col++)
                 {
-                    tileMapClosed[(int)(buildingVideoGamesRow + cp), (int)(buildingVideoGamesCol + cq)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingVideoGamesRow + row, buildingVideoGamesCol + col] = tileMapNode_unwalkable; // building
                 }
             }
-            for (int cr = -19; cr < 16; cr++)
+            for (int row = -19; row < 16; row++)
             {
-                for (int cs = -29; cs < 26; cs++)
+                for (int col = -29; col < 26; col++)
                 {
-                    tileMapClosed[(int)(buildingYarnStoreRow + cr), (int)(buildingYarnStoreCol + cs)] = tileMapNode_unwalkable; // building
+                    tileMapClosed[buildingYarnStoreRow + row, buildingYarnStoreCol + col] = tileMapNode_unwalkable; // building
                 }
             }
         }
