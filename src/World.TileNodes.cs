@@ -24,13 +24,13 @@ namespace Chalked
 			// order does not matter.
 			for(int row = 0; row < 311; row++)
 			{
-				for(int col = 387; col < 600; col++)
+				for(int col = 387; col < tileMapColsMax; col++)
 				{
 					tileMapSidewalk[row, col] = tileMapSidewalk_raised;
 				}
 			}
 
-			for(int row = 118; row < 600; row++)
+			for(int row = 118; row < tileMapRowsMax; row++)
 			{
 				for(int col = 0; col < 47; col++)
 				{
@@ -58,16 +58,16 @@ namespace Chalked
 
 			for(int row = 360; row < 551; row++)
 			{
-				for(int col = 387; col < 600; col++)
+				for(int col = 387; col < tileMapColsMax; col++)
 				{
 					tileMapSidewalk[row, col] = tileMapSidewalk_raised;
 				}
 			}
 
 			// The bottom strip runs from column 97 to the right edge, rows 584..599.
-			for(int row = 584; row < 600; row++)
+			for(int row = 584; row < tileMapRowsMax; row++)
 			{
-				for(int col = 97; col < 600; col++)
+				for(int col = 97; col < tileMapColsMax; col++)
 				{
 					tileMapSidewalk[row, col] = tileMapSidewalk_raised;
 				}
@@ -261,7 +261,7 @@ namespace Chalked
 				}
 			}
 
-			for(int row = 0; row < 600; row++)
+			for(int row = 0; row < tileMapRowsMax; row++)
 			{
 				for(int col = 0; col < 37; col++)
 				{
