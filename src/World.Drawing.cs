@@ -281,19 +281,17 @@ namespace Chalked
             // already on screen. Both settings stay in effect after this method returns.
             graphics.GraphicsDevice.DepthStencilState = DepthStencilState.None;
 
-            Vector3 roomsHeightPOS = lPOS;
-
             float rotateArrow = 0.0f;
             // Directions 1 and 3 give 90 and 270 degrees. 2 gives 2π, which is the same as no
             // turn, and 4 gives 3π, which is the same as 180 degrees. Any other value leaves the
             // arrow unrotated.
             if (arrowDir == 1 || arrowDir == 3)
             {
-                rotateArrow = (float)((MathHelper.PiOver2) * arrowDir);
+                rotateArrow = MathHelper.PiOver2 * arrowDir;
             }
             else if (arrowDir == 2 || arrowDir == 4)
             {
-                rotateArrow = (float)((MathHelper.PiOver2) * arrowDir+MathHelper.Pi);
+                rotateArrow = MathHelper.PiOver2 * arrowDir + MathHelper.Pi;
             }
             // The shade is drawn before the arrow and the button at the same position. With depth
             // testing off, later draws cover earlier ones, so this order sets what ends up on top.
@@ -304,7 +302,7 @@ namespace Chalked
                 foreach (BasicEffect be in mesh.Effects)
                 {
                     be.World = transforms2[mesh.ParentBone.Index] * Matrix.CreateRotationY(rotateArrow) *
-                        Matrix.CreateTranslation(roomsHeightPOS);
+                        Matrix.CreateTranslation(lPOS);
                     be.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
                     be.Projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 500000.0f);
                 }
@@ -328,7 +326,7 @@ namespace Chalked
                         be.DirectionalLight1.Enabled = false;
                         be.LightingEnabled = true;
                         be.World = transforms3[mesh.ParentBone.Index] * Matrix.CreateRotationY(rotateArrow) *
-                            Matrix.CreateTranslation(roomsHeightPOS);
+                            Matrix.CreateTranslation(lPOS);
                         be.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
                         be.Projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 500000.0f);
                     }
@@ -355,7 +353,7 @@ namespace Chalked
                             // The arrow button is not rotated with the arrow. It always keeps its
                             // model orientation at the same point.
                             be.World = transforms4[mesh.ParentBone.Index] * Matrix.CreateRotationY(0f * MathHelper.Pi) *
-                                Matrix.CreateTranslation(roomsHeightPOS);
+                                Matrix.CreateTranslation(lPOS);
                             be.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
                             be.Projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 500000.0f);
                         }

@@ -556,7 +556,6 @@ namespace Chalked
         /// </summary>
         public World(SoundBank sB, ContentManager cM, GraphicsDevice gD)
         {
-            // The null argument means the effect shares no effect pool.
             effect = new BasicEffect(gD);
 
             effect.Alpha = 1.0f;
