@@ -134,7 +134,7 @@ namespace Chalked
 
             // receive the new position
             playerPOS = hPOS;
-            playerROT = (float)hROT;
+            playerROT = hROT;
 
             cameraPOS = cPOS;
             cameraLookAtPOS = cLookAtPOS;
@@ -167,59 +167,59 @@ namespace Chalked
             aspectRatio = (float)graphics.GraphicsDevice.Viewport.Width / (float)graphics.GraphicsDevice.Viewport.Height;
 			
 			if (whichPlayerCycle == 0) {
-				Matrix[] bones_build1 = playerIdle_AP.GetSkinTransforms();
-				Matrix viewMatrix_build1 = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
+				Matrix[] bones = playerIdle_AP.GetSkinTransforms();
+				Matrix viewMatrix = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
 				// The far plane of 1000000 matches the buildings' projection, so the figures and
 				// buildings share one depth range.
-				Matrix projectionMatrix_build1 = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
+				Matrix projectionMatrix = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
 
 				// Render the skinned mesh.
-				foreach (ModelMesh mesh_build1 in playerIdle.Meshes)
+				foreach (ModelMesh mesh in playerIdle.Meshes)
 				{
-					foreach (Effect effect_build1 in mesh_build1.Effects)
+					foreach (Effect effect in mesh.Effects)
 					{
 						
-						effect_build1.Parameters["Bones"].SetValue(bones_build1);
-						effect_build1.Parameters["View"].SetValue(viewMatrix_build1);
-						effect_build1.Parameters["Projection"].SetValue(projectionMatrix_build1);
+						effect.Parameters["Bones"].SetValue(bones);
+						effect.Parameters["View"].SetValue(viewMatrix);
+						effect.Parameters["Projection"].SetValue(projectionMatrix);
 					}
-					mesh_build1.Draw();
+					mesh.Draw();
 				}
 			}
 			else if (whichPlayerCycle == 1) {
-				Matrix[] bones_build1 = playerWalk_AP.GetSkinTransforms();
-				Matrix viewMatrix_build1 = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
-				Matrix projectionMatrix_build1 = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
+				Matrix[] bones = playerWalk_AP.GetSkinTransforms();
+				Matrix viewMatrix = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
+				Matrix projectionMatrix = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
 
 				// Render the skinned mesh.
-				foreach (ModelMesh mesh_build1 in playerWalk.Meshes)
+				foreach (ModelMesh mesh in playerWalk.Meshes)
 				{
-					foreach (Effect effect_build1 in mesh_build1.Effects)
+					foreach (Effect effect in mesh.Effects)
 					{
 						
-						effect_build1.Parameters["Bones"].SetValue(bones_build1);
-						effect_build1.Parameters["View"].SetValue(viewMatrix_build1);
-						effect_build1.Parameters["Projection"].SetValue(projectionMatrix_build1);
+						effect.Parameters["Bones"].SetValue(bones);
+						effect.Parameters["View"].SetValue(viewMatrix);
+						effect.Parameters["Projection"].SetValue(projectionMatrix);
 					}
-					mesh_build1.Draw();
+					mesh.Draw();
 				}
 			}
 			else if (whichPlayerCycle == 2) {
-				Matrix[] bones_build1 = playerRun_AP.GetSkinTransforms();
-				Matrix viewMatrix_build1 = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
-				Matrix projectionMatrix_build1 = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
+				Matrix[] bones = playerRun_AP.GetSkinTransforms();
+				Matrix viewMatrix = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
+				Matrix projectionMatrix = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
 
 				// Render the skinned mesh.
-				foreach (ModelMesh mesh_build1 in playerRun.Meshes)
+				foreach (ModelMesh mesh in playerRun.Meshes)
 				{
-					foreach (Effect effect_build1 in mesh_build1.Effects)
+					foreach (Effect effect in mesh.Effects)
 					{
 						
-						effect_build1.Parameters["Bones"].SetValue(bones_build1);
-						effect_build1.Parameters["View"].SetValue(viewMatrix_build1);
-						effect_build1.Parameters["Projection"].SetValue(projectionMatrix_build1);
+						effect.Parameters["Bones"].SetValue(bones);
+						effect.Parameters["View"].SetValue(viewMatrix);
+						effect.Parameters["Projection"].SetValue(projectionMatrix);
 					}
-					mesh_build1.Draw();
+					mesh.Draw();
 				}
 			}
         }

@@ -26,24 +26,24 @@ namespace Chalked
 				// applying its world transform.
 				buildingVideoGames_ap.Update(TimeSpan.Zero, true, Matrix.CreateRotationY(MathHelper.ToRadians(0.0f)) * Matrix.CreateTranslation(buildingVideoGames_POS));
 
-				Matrix[] bones_building1 = buildingVideoGames_ap.GetSkinTransforms();
+				Matrix[] bones = buildingVideoGames_ap.GetSkinTransforms();
 
-				Matrix view_building1 = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
-				Matrix projection_building1 = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
+				Matrix view = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
+				Matrix projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
 						
 				// Render the skinned mesh.
-				foreach (ModelMesh mesh_building1 in buildingVideoGames.Meshes)
+				foreach (ModelMesh mesh in buildingVideoGames.Meshes)
 				{
 					// Every effect of the mesh gets the same bone palette, view and projection, so
 					// all effects must expose "Bones", "View" and "Projection" parameters.
-					foreach (Effect effect_building1 in mesh_building1.Effects)
+					foreach (Effect effect in mesh.Effects)
 					{
 						
-					effect_building1.Parameters["Bones"].SetValue(bones_building1);
-					effect_building1.Parameters["View"].SetValue(view_building1);
-					effect_building1.Parameters["Projection"].SetValue(projection_building1);
+					effect.Parameters["Bones"].SetValue(bones);
+					effect.Parameters["View"].SetValue(view);
+					effect.Parameters["Projection"].SetValue(projection);
 					}
-					mesh_building1.Draw();
+					mesh.Draw();
 				}
 			}
 			// if the building is being destroyed
@@ -52,22 +52,22 @@ namespace Chalked
 				// rate, not real time.
 				buildingVideoGames_ap.Update(TimeSpan.FromMilliseconds(15), true, Matrix.CreateRotationY(MathHelper.ToRadians(0.0f)) * Matrix.CreateTranslation(buildingVideoGames_POS));
 				
-				Matrix[] bones_building1 = buildingVideoGames_ap.GetSkinTransforms();
+				Matrix[] bones = buildingVideoGames_ap.GetSkinTransforms();
 
-				Matrix view_building1 = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
-				Matrix projection_building1 = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
+				Matrix view = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
+				Matrix projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
 						
 				// Render the skinned mesh.
-				foreach (ModelMesh mesh_building1 in buildingVideoGames.Meshes)
+				foreach (ModelMesh mesh in buildingVideoGames.Meshes)
 				{
-					foreach (Effect effect_building1 in mesh_building1.Effects)
+					foreach (Effect effect in mesh.Effects)
 					{
 						
-					effect_building1.Parameters["Bones"].SetValue(bones_building1);
-					effect_building1.Parameters["View"].SetValue(view_building1);
-					effect_building1.Parameters["Projection"].SetValue(projection_building1);
+					effect.Parameters["Bones"].SetValue(bones);
+					effect.Parameters["View"].SetValue(view);
+					effect.Parameters["Projection"].SetValue(projection);
 					}
-					mesh_building1.Draw();
+					mesh.Draw();
 				}
 				// The sink is counted per call, not per elapsed time: from a height of 0 this
 				// takes 347 calls to reach -6940.
@@ -113,22 +113,22 @@ namespace Chalked
 			if (buildingYarnStore_beingDetonated == false) {
 				buildingYarnStore_ap.Update(TimeSpan.Zero, true, Matrix.CreateRotationY(MathHelper.ToRadians(0.0f)) * Matrix.CreateTranslation(buildingYarnStore_POS));
 
-				Matrix[] bones_building1 = buildingYarnStore_ap.GetSkinTransforms();
+				Matrix[] bones = buildingYarnStore_ap.GetSkinTransforms();
 
-				Matrix view_building1 = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
-				Matrix projection_building1 = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
+				Matrix view = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
+				Matrix projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
 						
 				// Render the skinned mesh.
-				foreach (ModelMesh mesh_building1 in buildingYarnStore.Meshes)
+				foreach (ModelMesh mesh in buildingYarnStore.Meshes)
 				{
-					foreach (Effect effect_building1 in mesh_building1.Effects)
+					foreach (Effect effect in mesh.Effects)
 					{
 						
-					effect_building1.Parameters["Bones"].SetValue(bones_building1);
-					effect_building1.Parameters["View"].SetValue(view_building1);
-					effect_building1.Parameters["Projection"].SetValue(projection_building1);
+					effect.Parameters["Bones"].SetValue(bones);
+					effect.Parameters["View"].SetValue(view);
+					effect.Parameters["Projection"].SetValue(projection);
 					}
-					mesh_building1.Draw();
+					mesh.Draw();
 				}
 			}
 			// => the building is being destroyed
@@ -136,22 +136,22 @@ namespace Chalked
 				// Fixed 15 ms step per call, as for the video game store.
 				buildingYarnStore_ap.Update(TimeSpan.FromMilliseconds(15), true, Matrix.CreateRotationY(MathHelper.ToRadians(0.0f)) * Matrix.CreateTranslation(buildingYarnStore_POS));
 				
-				Matrix[] bones_building1 = buildingYarnStore_ap.GetSkinTransforms();
+				Matrix[] bones = buildingYarnStore_ap.GetSkinTransforms();
 
-				Matrix view_building1 = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
-				Matrix projection_building1 = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
+				Matrix view = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
+				Matrix projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 1000000.0f);
 						
 				// Render the skinned mesh.
-				foreach (ModelMesh mesh_building1 in buildingYarnStore.Meshes)
+				foreach (ModelMesh mesh in buildingYarnStore.Meshes)
 				{
-					foreach (Effect effect_building1 in mesh_building1.Effects)
+					foreach (Effect effect in mesh.Effects)
 					{
 						
-					effect_building1.Parameters["Bones"].SetValue(bones_building1);
-					effect_building1.Parameters["View"].SetValue(view_building1);
-					effect_building1.Parameters["Projection"].SetValue(projection_building1);
+					effect.Parameters["Bones"].SetValue(bones);
+					effect.Parameters["View"].SetValue(view);
+					effect.Parameters["Projection"].SetValue(projection);
 					}
-					mesh_building1.Draw();
+					mesh.Draw();
 				}
 				// From a height of 0 this reaches -5160 after 258 calls.
 				buildingYarnStore_POS.Y-=20;
