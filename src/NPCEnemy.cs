@@ -807,11 +807,8 @@ namespace Chalked
                             //If the next node is not on the list...
                             if (!checkIfNodeIsOnList(rowScan, colScan))
                             {
-                                //Check if the node is walkable.
-                                bool nodeIsWalkable = checkIfNodeIsWalkable(rowScan, colScan);
-
                                 //If the node is walkable, get cost.
-                                if (nodeIsWalkable)
+                                if (checkIfNodeIsWalkable(rowScan, colScan))
                                 {
                                     //Get that node's cost and add to the possible list.
                                     runNodeCosts(rowScan, colScan, goalRow, goalCol, diagonalCost);
@@ -910,8 +907,8 @@ namespace Chalked
 
         void choseBuilding()
         {
-            //Declare and set allAreAvailable to false.
-            bool allAreAvailable = false;
+            //Declare and set noneAreAvailable to false.
+            bool noneAreAvailable = false;
 
             //Check if prescence is available...
             for (int i = 0; i < listOfBuildingAvailibility.Count; i++)
@@ -925,13 +922,13 @@ namespace Chalked
                 {
                     if (!listOfBuildingAvailibility[i])
                     {
-                        allAreAvailable = true;
+                        noneAreAvailable = true;
                     }
                 }
             }
 
             //...as long as addy's aren't all not available...
-            if (!allAreAvailable)
+            if (!noneAreAvailable)
             {
                 //Reset usingNPCSharedListIdx.
                 usingNPCSharedListIdx = 0;
@@ -974,7 +971,7 @@ namespace Chalked
                 }
             }
             //...if all addy are not available...
-            else if (allAreAvailable)
+            else if (noneAreAvailable)
             {
                 //Set movingToBuilding to false.
                 movingToBuilding = false;
@@ -1164,16 +1161,13 @@ namespace Chalked
         void runNodeCosts(int checkingNodeRow, int checkingNodeCol, int goalRow, int goalCol, int diagonalCost)
         {
             //Declare and set the next node goal cost.
-            int goalNodeCost = (int)Math.Max(Math.Abs(goalRow - checkingNodeRow) * 2, Math.Abs(goalCol - checkingNodeCol) * 2);
+            int goalNodeCost = Math.Max(Math.Abs(goalRow - checkingNodeRow) * 2, Math.Abs(goalCol - checkingNodeCol) * 2);
 
             //Declare and set the next node step cost and TileDangerCost.
             int stepNodeCost = 1 + diagonalCost + getTileDangerCost(checkingNodeRow, checkingNodeCol);
 
-            //Declare and set the next node cost.
-            int nodeCost = stepNodeCost + goalNodeCost;
-
-            //Declare and set lastNodeCost.
-            int lastNodeCost = nodeCost;
+            //Declare and set lastNodeCost, the next node cost.
+            int lastNodeCost = stepNodeCost + goalNodeCost;
 
             //If currentNodeCost is zero...
             if (currentNodeCost == 0)
@@ -1389,9 +1383,9 @@ namespace Chalked
 
         void optimizePathSlopes()
         {
-            //Declare and set currentMovingRowStepIdx and currentMovingColStepIdx...
-            int currentMovingRowStepIdx = 0;
-            int currentMovingColStepIdx = 0;
+            //Declare and set currentStepRow and currentStepCol...
+            int currentStepRow = 0;
+            int currentStepCol = 0;
             //the first and second slopes to zero...
             int firstSlope = 0;
             int secondSlope = 0;
@@ -1403,8 +1397,8 @@ namespace Chalked
             if (movingToRowStepIdx <= pathFindingRowList.Count - 1)
             {
                 //Declare movingToRowStepIdx and movingToColStepIdx up top.
-                currentMovingRowStepIdx = pathFindingRowList[movingToRowStepIdx];
-                currentMovingColStepIdx = pathFindingColList[movingToColStepIdx];
+                currentStepRow = pathFindingRowList[movingToRowStepIdx];
+                currentStepCol = pathFindingColList[movingToColStepIdx];
             }
 
             //Scan backwards from NPC steps for a straight line.
@@ -1446,7 +1440,6 @@ namespace Chalked
                     {
                         //...calculate firstSlope...
                         firstSlope =
-                            (int)
                             ((pathFindingRowList[node] - pathFindingRowList[node + 1]) /
                             (pathFindingColList[node] - pathFindingColList[node + 1]));
                     }
@@ -1455,8 +1448,7 @@ namespace Chalked
                     {
                         //...and secondSlope.
                         secondSlope =
-                            (int)
-                             ((pathFindingRowList[node - 1] - pathFindingRowList[node]) /
+                            ((pathFindingRowList[node - 1] - pathFindingRowList[node]) /
                              (pathFindingColList[node - 1] - pathFindingColList[node]));
                     }
 
@@ -1472,7 +1464,7 @@ namespace Chalked
                 else if (isEvading)
                 {
                     //If current npc location equals index's path position...
-                    if (movingToRowStepIdx <= pathFindingRowList.Count - 1 && currentMovingRowStepIdx == pathFindingRowList[node] && currentMovingColStepIdx == pathFindingColList[node])
+                    if (movingToRowStepIdx <= pathFindingRowList.Count - 1 && currentStepRow == pathFindingRowList[node] && currentStepCol == pathFindingColList[node])
                     {
                         //...Remove previous steps...
                         pathFindingRowList.RemoveRange(0, node + 1);
@@ -1514,7 +1506,6 @@ namespace Chalked
                         {
                             //...calculate firstSlope...
                             firstSlope =
-                                (int)
                                 ((pathFindingRowList[node] - pathFindingRowList[node + 1]) /
                                 (pathFindingColList[node] - pathFindingColList[node + 1]));
                         }
@@ -1523,8 +1514,7 @@ namespace Chalked
                         {
                             //...and secondSlope.
                             secondSlope =
-                                (int)
-                                 ((pathFindingRowList[node - 1] - pathFindingRowList[node]) /
+                                ((pathFindingRowList[node - 1] - pathFindingRowList[node]) /
                                  (pathFindingColList[node - 1] - pathFindingColList[node]));
                         }
 

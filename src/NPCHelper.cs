@@ -475,10 +475,9 @@ namespace Chalked
             if (isHelperSearching)
             {
                 int diagCost = 0;
-                int nodeCost = 0;
-                int nodeConnectionCost = 0;
-                int a = 0;
-                int b = 0;
+                int nodesChecked = 0;
+                int checkingNodeRow = 0;
+                int checkingNodeCol = 0;
 
                 npcFoundDeadEnd = false;
 
@@ -486,28 +485,28 @@ namespace Chalked
                 // the helper's own tile. Because of this, row 0 can never act as a search origin.
                 if (currentLowCostNodeRow == 0)
                 {
-                    a = (int)npcTileMapPOS.X;
-                    b = (int)npcTileMapPOS.Y;
+                    checkingNodeRow = (int)npcTileMapPOS.X;
+                    checkingNodeCol = (int)npcTileMapPOS.Y;
                 }
                 else if (currentLowCostNodeRow != 0)
                 {
-                    a = currentLowCostNodeRow;
-                    b = currentLowCostNodeCol;
+                    checkingNodeRow = currentLowCostNodeRow;
+                    checkingNodeCol = currentLowCostNodeCol;
                 }
 
                 // This scans the 3x3 block around the current node, centre included. It adds at
                 // most one node to the path on each Update call, so a long path takes many frames
                 // to build.
-                for (int r = a - 1; r < a + 2; r++)
+                for (int r = checkingNodeRow - 1; r < checkingNodeRow + 2; r++)
                 {
-                    for (int c = b - 1; c < b + 2; c++)
+                    for (int c = checkingNodeCol - 1; c < checkingNodeCol + 2; c++)
                     {
-                        nodeConnectionCost++;
-                        // nodeConnectionCost runs from 1 to 9 across the block. Corners and the
+                        nodesChecked++;
+                        // nodesChecked runs from 1 to 9 across the block. Corners and the
                         // centre (counts 1, 3, 5, 7, 9) get diagCost 1, and the four edge
                         // neighbours get 0. A diagonal step therefore costs 2 and a straight step
                         // costs 1.
-                        diagCost = nodeConnectionCost % 2;
+                        diagCost = nodesChecked % 2;
 
                         // Reaching the goal appends it to the path and sets optimizingPath. The
                         // next Update then goes to optimizePath instead of searching.
@@ -521,8 +520,7 @@ namespace Chalked
                         // its own trail.
                         if (!checkIfNodeIsOnList(r, c))
                         {
-                            bool nodeFree = checkIfNodeIsWalkable(r, c);
-                            if (nodeFree)
+                            if (checkIfNodeIsWalkable(r, c))
                             {
                                 runNodeCosts(r, c, goalRow, goalCol, diagCost);
                             }
@@ -604,8 +602,7 @@ namespace Chalked
                                           Math.Abs(goalCol - checkingNodeCol) * 2);
 
             int distCostAtSearchedNode = 1 + diagonalCost;                          //distance cost from previous node searched
-            int nodeTotalCost = distCostAtSearchedNode + distCostAtGoal;
-            int tempCost = nodeTotalCost;
+            int tempCost = distCostAtSearchedNode + distCostAtGoal;
 
             // A cost of 0 means no candidate has been picked yet for this step. Real totals are
             // always at least 1, so 0 can safely mark the empty state.
@@ -742,7 +739,7 @@ namespace Chalked
         void optimizePathSlopes()
         {
             int slope1 = 0, slope2 = 0;
-            bool v1 = false, v2 = false;
+            bool isVertical1 = false, isVertical2 = false;
 
             // This walks backward so a removal never shifts entries that are still to be visited.
             // Indices 0 and 1 and the last entry are never removed.
@@ -751,21 +748,21 @@ namespace Chalked
                 // A zero column change would divide by zero, so such a segment gets the fixed
                 // slope 10 instead.
                 if (pathFindingColList[rStep] - pathFindingColList[rStep + 1] == 0)   //avoids div by zero
-                { slope1 = 10; v1 = true; }
+                { slope1 = 10; isVertical1 = true; }
                 else 
-                { v1 = false; }
+                { isVertical1 = false; }
 
                 if (pathFindingColList[rStep - 1] - pathFindingColList[rStep] == 0)   //avoids div by zero
-                { slope2 = 10; v2 = true; }
+                { slope2 = 10; isVertical2 = true; }
                 else 
-                { v2 = false; }
+                { isVertical2 = false; }
 
                 // This is integer division, so fractional slopes are truncated. Segments with the
                 // same truncated slope count as collinear.
-                if (!v1)
+                if (!isVertical1)
                     slope1 = (pathFindingRowList[rStep] - pathFindingRowList[(rStep + 1)])
                             / (pathFindingColList[rStep] - pathFindingColList[(rStep + 1)]);
-                if (!v2)
+                if (!isVertical2)
                     slope2 = (pathFindingRowList[(rStep - 1)] - pathFindingRowList[rStep])
                             / (pathFindingColList[(rStep - 1)] - pathFindingColList[rStep]);
 

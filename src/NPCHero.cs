@@ -394,8 +394,8 @@ namespace Chalked
             // Rounding to the nearest tile means the tile changes halfway between tile centres.
             // With a scale of 10, Z = 1244 gives row 124 and Z = 1245 gives row 125, because
             // Math.Round rounds halves to even.
-            npcTileMapPOS.X = (float)Math.Round((double)(npcPOS.Z / (unitMapRowsMax / tileMapRowsMax)));
-            npcTileMapPOS.Y = (float)Math.Round((double)(npcPOS.X / (unitMapColsMax / tileMapColsMax)));
+            npcTileMapPOS.X = (float)Math.Round(npcPOS.Z / (unitMapRowsMax / tileMapRowsMax));
+            npcTileMapPOS.Y = (float)Math.Round(npcPOS.X / (unitMapColsMax / tileMapColsMax));
         }
 
         private void getNPCHeroROT()
@@ -484,8 +484,8 @@ namespace Chalked
 
                 // The player's world position is converted to a tile with the same truncated scale
                 // used for the hero.
-                tempPlayerPOS.X = (float)Math.Round((double)(pPOS.Z / (unitMapRowsMax / tileMapRowsMax)));
-                tempPlayerPOS.Y = (float)Math.Round((double)(pPOS.X / (unitMapColsMax / tileMapColsMax)));
+                tempPlayerPOS.X = (float)Math.Round(pPOS.Z / (unitMapRowsMax / tileMapRowsMax));
+                tempPlayerPOS.Y = (float)Math.Round(pPOS.X / (unitMapColsMax / tileMapColsMax));
 
                 if (npcTileMapPOS.X < tempPlayerPOS.X && npcTileMapPOS.Y < tempPlayerPOS.Y)
                 {
@@ -614,7 +614,7 @@ namespace Chalked
             if (isHeroSearching)
             {
                 int diagonalCost = 0;
-                int rowLocCounter = 0;
+                int nodesChecked = 0;
 
                 int lookRow = 0, lookCol = 0;
 
@@ -641,11 +641,11 @@ namespace Chalked
 
                     for (int col = lookCol - 1; col < lookCol + 2; col++)
                     {
-                        rowLocCounter++;
-                        // rowLocCounter runs 1 to 9 across the block. Odd counts, which are the
+                        nodesChecked++;
+                        // nodesChecked runs 1 to 9 across the block. Odd counts, which are the
                         // four corners and the centre, get diagonalCost 1; even counts, the edge
                         // cells, get 0.
-                        diagonalCost = rowLocCounter % 2;
+                        diagonalCost = nodesChecked % 2;
 
                         if (row == goalRow && col == goalCol) //HAVE FOUND GOAL
                         {
@@ -660,9 +660,7 @@ namespace Chalked
                             // back onto its own trail.
                             if (!checkIfNodeIsOnList(row, col))
                             {
-                                bool isNodeWalkable = checkIfNodeIsWalkable(row, col);
-
-                                if (isNodeWalkable) //FIND NEXT MOST OPTIMUM NODE
+                                if (checkIfNodeIsWalkable(row, col)) //FIND NEXT MOST OPTIMUM NODE
                                 {
                                     //UPDATE THE PATHFINDING VARS
                                     //PUT THIS NODE ON LOW COST CHECK LIST
@@ -757,8 +755,7 @@ namespace Chalked
             int distanceBetween = Math.Max(Math.Abs(goalRow - checkingNodeRow) * 2, Math.Abs(goalCol - checkingNodeCol) * 2);
             int travelCost = 1 + diagonalCost;
 
-            int estCostToDestination = travelCost + distanceBetween;
-            int totalCost = estCostToDestination;
+            int totalCost = travelCost + distanceBetween;
 
             // Every total is at least 1, so a currentNodeCost of 0 can safely mean "nothing picked
             // yet this step".
@@ -850,11 +847,11 @@ namespace Chalked
                         // pair per call is used.
                         for (int j = (pathFindingRowList.Count - 1); j > (i + 2); j--)
                         {
-                            for (int row = -1; row < 2; row++)
+                            for (int rowOffset = -1; rowOffset < 2; rowOffset++)
                             {
-                                for (int col = -1; col < 2; col++)
+                                for (int colOffset = -1; colOffset < 2; colOffset++)
                                 {
-                                    if (pathFindingRowList[i] == pathFindingRowList[j] + row && pathFindingColList[i] == pathFindingColList[j] + col)
+                                    if (pathFindingRowList[i] == pathFindingRowList[j] + rowOffset && pathFindingColList[i] == pathFindingColList[j] + colOffset)
                                     {
                                         // Entries idx0 + 2 through idx1 are removed, walking
                                         // downward so that earlier indices do not shift. For i = 2
@@ -1045,8 +1042,8 @@ namespace Chalked
         {
             // The tile position is recomputed here so the chase compares against the world
             // position as it is right now.
-            npcTileMapPOS.X = (float)Math.Round((double)(npcPOS.Z / (unitMapRowsMax / tileMapRowsMax)));
-            npcTileMapPOS.Y = (float)Math.Round((double)(npcPOS.X / (unitMapColsMax / tileMapColsMax)));
+            npcTileMapPOS.X = (float)Math.Round(npcPOS.Z / (unitMapRowsMax / tileMapRowsMax));
+            npcTileMapPOS.Y = (float)Math.Round(npcPOS.X / (unitMapColsMax / tileMapColsMax));
 
             Vector2 tempNPCPOS = Vector2.Zero;
             tempNPCPOS.X = npcTileMapPOS.X; tempNPCPOS.Y = npcTileMapPOS.Y;
@@ -1057,8 +1054,8 @@ namespace Chalked
             tempNPCUnitPOS.X = npcPOS.X; tempNPCUnitPOS.Z = npcPOS.Z;
 
             Vector2 tempPlayerTilePOS = Vector2.Zero;
-            tempPlayerTilePOS.X = (float)Math.Round((double)(pPOS.Z / (unitMapRowsMax / tileMapRowsMax)));
-            tempPlayerTilePOS.Y = (float)Math.Round((double)(pPOS.X / (unitMapColsMax / tileMapColsMax)));
+            tempPlayerTilePOS.X = (float)Math.Round(pPOS.Z / (unitMapRowsMax / tileMapRowsMax));
+            tempPlayerTilePOS.Y = (float)Math.Round(pPOS.X / (unitMapColsMax / tileMapColsMax));
 
             //Z MOVEMENT
             if (tempNPCPOS.X < tempPlayerTilePOS.X)
@@ -1082,15 +1079,15 @@ namespace Chalked
 
             // The trial position must be strictly inside the world bounds. A step that would leave
             // the map is simply not taken and does not trigger a wait.
-            if (tempNPCUnitPOS.Z > 0 && Math.Round((double)(tempNPCUnitPOS.Z / (unitMapRowsMax / tileMapRowsMax))) < tileMapRowsMax &&
-                tempNPCUnitPOS.X > 0 && Math.Round((double)(tempNPCUnitPOS.X / (unitMapColsMax / tileMapColsMax))) < tileMapColsMax)
+            if (tempNPCUnitPOS.Z > 0 && Math.Round(tempNPCUnitPOS.Z / (unitMapRowsMax / tileMapRowsMax)) < tileMapRowsMax &&
+                tempNPCUnitPOS.X > 0 && Math.Round(tempNPCUnitPOS.X / (unitMapColsMax / tileMapColsMax)) < tileMapColsMax)
             {
-                if (npcTileMap[(int)Math.Round((double)(tempNPCUnitPOS.Z / (unitMapRowsMax / tileMapRowsMax))), (int)Math.Round((double)(tempNPCUnitPOS.X / (unitMapColsMax / tileMapColsMax)))] != 0)
+                if (npcTileMap[(int)Math.Round(tempNPCUnitPOS.Z / (unitMapRowsMax / tileMapRowsMax)), (int)Math.Round(tempNPCUnitPOS.X / (unitMapColsMax / tileMapColsMax))] != 0)
                 {
                     npcPOS.X = tempNPCUnitPOS.X;
                     npcPOS.Z = tempNPCUnitPOS.Z;
                 }
-                else if (npcTileMap[(int)Math.Round((double)(tempNPCUnitPOS.Z / (unitMapRowsMax / tileMapRowsMax))), (int)Math.Round((double)(tempNPCUnitPOS.X / (unitMapColsMax / tileMapColsMax)))] == 0)
+                else if (npcTileMap[(int)Math.Round(tempNPCUnitPOS.Z / (unitMapRowsMax / tileMapRowsMax)), (int)Math.Round(tempNPCUnitPOS.X / (unitMapColsMax / tileMapColsMax))] == 0)
                 {
                     // Running into a blocked tile ends the chase: the hero switches to idle and
                     // waits. Once the timer expires it returns to the flag unless
