@@ -490,7 +490,7 @@ namespace Chalked
 
             for (int i = 0; i < npcHeroGroup.Count; i++)
             {
-                tempRange = npcHeroGroup[i].distToPlayer = (float)Math.Max(Math.Abs(npcHeroGroup[i].npcTileMapPOS.X - playerTileMapPOS.X), Math.Abs(npcHeroGroup[i].npcTileMapPOS.Y - playerTileMapPOS.Y));
+                tempRange = npcHeroGroup[i].distToPlayer = Math.Max(Math.Abs(npcHeroGroup[i].npcTileMapPOS.X - playerTileMapPOS.X), Math.Abs(npcHeroGroup[i].npcTileMapPOS.Y - playerTileMapPOS.Y));
 
                 // The loop does not break after a catch, so every guard in range plays the catch
                 // cue in the same frame.
@@ -1041,38 +1041,38 @@ namespace Chalked
 
             if (numOfDoorsToTheBuilding == 2)
             {
-                tempRange = (float)Math.Max(Math.Abs(playerTileMapPOS.X - door1Row), Math.Abs(playerTileMapPOS.Y - door1Col));
+                tempRange = Math.Max(Math.Abs(playerTileMapPOS.X - door1Row), Math.Abs(playerTileMapPOS.Y - door1Col));
 
                 okToEnterBuilding = tempRange <= rangeToEnterDoor ? true : false;
 
                 if (!okToEnterBuilding)
                 {
-                    tempRange = (float)Math.Max(Math.Abs(playerTileMapPOS.X - door2Row), Math.Abs(playerTileMapPOS.Y - door2Col));
+                    tempRange = Math.Max(Math.Abs(playerTileMapPOS.X - door2Row), Math.Abs(playerTileMapPOS.Y - door2Col));
 
                     okToEnterBuilding = tempRange <= rangeToEnterDoor ? true : false;
                 }
             }else if (numOfDoorsToTheBuilding == 3)
             {
-                tempRange = (float)Math.Max(Math.Abs(playerTileMapPOS.X - door1Row), Math.Abs(playerTileMapPOS.Y - door1Col));
+                tempRange = Math.Max(Math.Abs(playerTileMapPOS.X - door1Row), Math.Abs(playerTileMapPOS.Y - door1Col));
 
                 okToEnterBuilding = tempRange <= rangeToEnterDoor ? true : false;
 
                 if (!okToEnterBuilding)
                 {
-                    tempRange = (float)Math.Max(Math.Abs(playerTileMapPOS.X - door2Row), Math.Abs(playerTileMapPOS.Y - door2Col));
+                    tempRange = Math.Max(Math.Abs(playerTileMapPOS.X - door2Row), Math.Abs(playerTileMapPOS.Y - door2Col));
 
                     okToEnterBuilding = tempRange <= rangeToEnterDoor ? true : false;
                 }
 
                 if (!okToEnterBuilding)
                 {
-                    tempRange = (float)Math.Max(Math.Abs(playerTileMapPOS.X - door3Row), Math.Abs(playerTileMapPOS.Y - door3Col));
+                    tempRange = Math.Max(Math.Abs(playerTileMapPOS.X - door3Row), Math.Abs(playerTileMapPOS.Y - door3Col));
 
                     okToEnterBuilding = tempRange <= rangeToEnterDoor ? true : false;
                 }
             } else if (numOfDoorsToTheBuilding == 1)
             {
-                tempRange = (float)Math.Max(Math.Abs(playerTileMapPOS.X - door1Row), Math.Abs(playerTileMapPOS.Y - door1Col));
+                tempRange = Math.Max(Math.Abs(playerTileMapPOS.X - door1Row), Math.Abs(playerTileMapPOS.Y - door1Col));
             }
             else
             {
@@ -1248,8 +1248,8 @@ namespace Chalked
                 // cameraCentered has length 8, so with characterSize 1 the camera sits 600 * 8 =
                 // 4800 units behind the player and 1400 up. It looks at a point 200 * 8 = 1600
                 // units ahead and 1600 up.
-                cameraPOS = tempCamera - cameraCentered * (float)(cameraDistBehind * characterSize) + cameraHeight * characterSize;
-                cameraLookAtPOS = tempCamera + cameraCentered * (float)(cameraDistFront * characterSize) + cameraLookAtHeight * characterSize;
+                cameraPOS = tempCamera - cameraCentered * (cameraDistBehind * characterSize) + cameraHeight * characterSize;
+                cameraLookAtPOS = tempCamera + cameraCentered * (cameraDistFront * characterSize) + cameraLookAtHeight * characterSize;
 
                 // When the view has no X extent, Atan below would divide by zero, so this case
                 // gets a fixed rotation of pi instead.
@@ -1700,13 +1700,13 @@ namespace Chalked
         {
             // Any guard within 200 tiles (Chebyshev distance) of the blast is alerted and made to
             // wait. Guards farther away are not affected.
-            float tempRow = 0.0f;
+            float tempRange = 0.0f;
 
             for (int i = 0; i < npcHeroGroup.Count; i++)
             {
-                tempRow = (float)Math.Max(Math.Abs(npcHeroGroup[i].npcTileMapPOS.X - world.buildingListRows[bAddress]), Math.Abs(npcHeroGroup[i].npcTileMapPOS.Y - world.buildingListCols[bAddress]));
+                tempRange = Math.Max(Math.Abs(npcHeroGroup[i].npcTileMapPOS.X - world.buildingListRows[bAddress]), Math.Abs(npcHeroGroup[i].npcTileMapPOS.Y - world.buildingListCols[bAddress]));
 
-                if (tempRow <= rangeToDestroyedBuilding)
+                if (tempRange <= rangeToDestroyedBuilding)
                 {
                     if (!npcHeroGroup[i].alertedToDestruction)
                     {
@@ -1728,13 +1728,13 @@ namespace Chalked
         //controller vibration in overworld
         void checkDistBuildingToPlayer(int bAddress)
         {
-            float tempRow = 0.0f;
-            tempRow = (float)Math.Max(Math.Abs(playerTileMapPOS.X - world.buildingListRows[bAddress]), Math.Abs(playerTileMapPOS.Y - world.buildingListCols[bAddress]));
+            float tempRange = 0.0f;
+            tempRange = Math.Max(Math.Abs(playerTileMapPOS.X - world.buildingListRows[bAddress]), Math.Abs(playerTileMapPOS.Y - world.buildingListCols[bAddress]));
 
             // The strength falls off in a straight line with tile distance. For example, if
             // tileMapRowsMax were 600 and the distance 150, the result would be 0.4 * (1 −
             // 150/600) = 0.3. The result is then clamped to the range 0 to vibrationMax.
-            currentVibration = (float)(vibrationMax * (1.0f - (tempRow / world.tileMapRowsMax)));
+            currentVibration = vibrationMax * (1.0f - (tempRange / world.tileMapRowsMax));
 
             if (currentVibration >= vibrationMax)
                 currentVibration = vibrationMax;
@@ -2226,8 +2226,8 @@ namespace Chalked
         /******BEGIN drawBombsetSequence_Incorrect()**************************/
         void drawBombsetSequence_Incorrect()
         {
-            Matrix[] bombsetS_Transforms = new Matrix[bombsetS_IS.Bones.Count];
-            bombsetS_IS.CopyAbsoluteBoneTransformsTo(bombsetS_Transforms);
+            Matrix[] bombsetS_Transforms_Sh = new Matrix[bombsetS_IS.Bones.Count];
+            bombsetS_IS.CopyAbsoluteBoneTransformsTo(bombsetS_Transforms_Sh);
 
             foreach (ModelMesh mesh in bombsetS_IS.Meshes)
             {
@@ -2238,7 +2238,7 @@ namespace Chalked
 
                     // The effects keep whatever lighting the model was loaded with; only the
                     // transforms are set here.
-                    effect.World = bombsetS_Transforms[mesh.ParentBone.Index]
+                    effect.World = bombsetS_Transforms_Sh[mesh.ParentBone.Index]
                        * Matrix.CreateRotationY(0f)
                         * Matrix.CreateTranslation(playerPOS);
                     effect.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
@@ -2252,8 +2252,8 @@ namespace Chalked
             }
 
 
-            Matrix[] bombsetS_Transforms_Sh = new Matrix[bombsetS_Incorrect.Bones.Count];
-            bombsetS_Incorrect.CopyAbsoluteBoneTransformsTo(bombsetS_Transforms_Sh);
+            Matrix[] bombsetS_Transforms = new Matrix[bombsetS_Incorrect.Bones.Count];
+            bombsetS_Incorrect.CopyAbsoluteBoneTransformsTo(bombsetS_Transforms);
 
             foreach (ModelMesh mesh in bombsetS_Incorrect.Meshes)
             {
@@ -2262,7 +2262,7 @@ namespace Chalked
                     
 
 
-                    effect.World = bombsetS_Transforms_Sh[mesh.ParentBone.Index]
+                    effect.World = bombsetS_Transforms[mesh.ParentBone.Index]
                        * Matrix.CreateRotationY(0f)
                         * Matrix.CreateTranslation(playerPOS);
                     effect.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
@@ -2291,8 +2291,8 @@ namespace Chalked
                 (float)graphics.GraphicsDevice.Viewport.Height;
 
             //completion shade model
-            Matrix[] bombsetS_Transforms = new Matrix[bombsetS_CompleteShade.Bones.Count];
-            bombsetS_CompleteShade.CopyAbsoluteBoneTransformsTo(bombsetS_Transforms);
+            Matrix[] bombsetS_Transforms_Sh = new Matrix[bombsetS_CompleteShade.Bones.Count];
+            bombsetS_CompleteShade.CopyAbsoluteBoneTransformsTo(bombsetS_Transforms_Sh);
 
             foreach (ModelMesh mesh in bombsetS_CompleteShade.Meshes)
             {
@@ -2314,7 +2314,7 @@ namespace Chalked
                     effect.DirectionalLight1.Direction = Vector3.Normalize(new Vector3(-1, 1, 1));
                     effect.LightingEnabled = true;
 
-                    effect.World = bombsetS_Transforms[mesh.ParentBone.Index]
+                    effect.World = bombsetS_Transforms_Sh[mesh.ParentBone.Index]
                        * Matrix.CreateRotationY(0f)
                         * Matrix.CreateTranslation(playerPOS);
                     effect.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
@@ -2327,8 +2327,8 @@ namespace Chalked
                 mesh.Draw();
             }
 
-            Matrix[] bombsetS_Transforms_Sh = new Matrix[bombsetS_Complete.Bones.Count];
-            bombsetS_Complete.CopyAbsoluteBoneTransformsTo(bombsetS_Transforms_Sh);
+            Matrix[] bombsetS_Transforms = new Matrix[bombsetS_Complete.Bones.Count];
+            bombsetS_Complete.CopyAbsoluteBoneTransformsTo(bombsetS_Transforms);
 
             foreach (ModelMesh mesh in bombsetS_Complete.Meshes)
             {
@@ -2350,7 +2350,7 @@ namespace Chalked
                     effect.DirectionalLight1.Direction = Vector3.Normalize(new Vector3(-1, 1, 1));
                     effect.LightingEnabled = true;
 
-                    effect.World = bombsetS_Transforms_Sh[mesh.ParentBone.Index]
+                    effect.World = bombsetS_Transforms[mesh.ParentBone.Index]
                        * Matrix.CreateRotationY(0f)
                         * Matrix.CreateTranslation(playerPOS);
                     effect.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
