@@ -1557,8 +1557,7 @@ namespace Chalked
     /// </summary>
     private void returnToPlaying(GameTime gameTime)
     {
-      TimeSpan unPausedTime = gameTime.TotalGameTime.Subtract(this.startPausedTime);
-      this.pausedTime += unPausedTime;
+      this.pausedTime += gameTime.TotalGameTime.Subtract(this.startPausedTime);
 
 
       // The mode is read from the difficulty selector, where updateMainMenu stored it when the

@@ -470,7 +470,7 @@ namespace Chalked
 		private void createNPCHelper(bool isTransportingE)
 		{
 			//spawn from the nearest roadblock to the callInArrowTilePOS
-			Vector2 helperSpawnPOS = new Vector2(callInArrowTilePOS.X, callInArrowTilePOS.Y);
+			Vector2 helperDestinationPOS = new Vector2(callInArrowTilePOS.X, callInArrowTilePOS.Y);
 
 			Vector2 spawnNode = Vector2.Zero;
 
@@ -482,8 +482,8 @@ namespace Chalked
 			{
 				// Both axes are doubled, which does not change which roadblock comes out nearest.
 				helperToSpawnNodeDist = Math.Max(
-					Math.Abs(helperSpawnPOS.X - world.roadBlockNodeList[i].X) * 2,
-					Math.Abs(helperSpawnPOS.Y - world.roadBlockNodeList[i].Y) * 2);
+					Math.Abs(helperDestinationPOS.X - world.roadBlockNodeList[i].X) * 2,
+					Math.Abs(helperDestinationPOS.Y - world.roadBlockNodeList[i].Y) * 2);
 
 				// chebyshevDistTemp == 0 is treated as "no best yet". When a roadblock lies at
 				// distance 0, the next roadblock replaces it.
@@ -507,7 +507,7 @@ namespace Chalked
 			}
 			
 			//create npc and spawn it
-			npcHelperGroup.Add(new NPCHelper(this.nmGameTime, spawnNode, helperSpawnPOS, world.tileMapRowsMax, world.unitMapRowsMax, world.tileMapClosed, this.soundBank, this.nmCM, this.nmGD));
+			npcHelperGroup.Add(new NPCHelper(this.nmGameTime, spawnNode, helperDestinationPOS, world.tileMapRowsMax, world.unitMapRowsMax, world.tileMapClosed, this.soundBank, this.nmCM, this.nmGD));
 			npcHelperGroup[npcHelperGroup.Count - 1].timerEndWaiting = helperWaitAtFlagTime;
 			npcHelperGroup[npcHelperGroup.Count - 1].npcSpeed = helperSpeed;
 			npcHelperGroup[npcHelperGroup.Count - 1].isTransportingEnemy = isTransportingE;
@@ -676,7 +676,7 @@ namespace Chalked
 			// example, with vibrationMax 0.4, a distance of 150 tiles and tileMapRowsMax 600, the
 			// result is 0.4 * (1 - 0.25) = 0.3. Distances beyond the map height go negative and
 			// are clamped to 0 below.
-			currentVibration = (float)(vibrationMax * (1.0f - (chebyshevDist / world.tileMapRowsMax)));
+			currentVibration = vibrationMax * (1.0f - (chebyshevDist / world.tileMapRowsMax));
 
 			if (currentVibration >= vibrationMax)
 			{
@@ -1910,13 +1910,13 @@ namespace Chalked
 						"*******************************************************\n" +
 						"*******************************************************";
 
-			String helperText = "";
+			String enemyText = "";
 			
 			if (npcEnemyGroup.Count > 0)
 			{
 				for (int i = 0; i < npcEnemyGroup.Count; i++)
 				{
-					helperText +=
+					enemyText +=
 						"\nNPC[ " + i + " ] :" + npcEnemyGroup[i].npcTileMapPOS +
 						"\nlocation : quadrant [" + npcEnemyGroup[i].quadrant + "] + building [n/a] " +
 						"\ndistToPlayer: " + npcEnemyGroup[i].distToPlayer +
@@ -1929,15 +1929,15 @@ namespace Chalked
 						"\n";
 				}
 			}
-			helperText += "\n*******************************************************";
+			enemyText += "\n*******************************************************";
 
-			String helperText2 = "";
+			String helperText = "";
 			
 			if (npcHelperGroup.Count > 0)
 			{
 				for (int i = 0; i < npcHelperGroup.Count; i++)
 				{
-					helperText2 +=
+					helperText +=
 						"\nNPC[ " + i + " ] :" + npcHelperGroup[i].npcTileMapPOS +
 						"\n...: pathSteps: " + npcHelperGroup[i].pathFindingRowList.Count +
 						"\n...: stopwatch: " + npcHelperGroup[i].timerStopwatch +
@@ -1962,8 +1962,8 @@ namespace Chalked
 
 			building += "\n*******************************************************\n" +
 						"*******************************************************";
+			normalModeFontText += enemyText;
 			normalModeFontText += helperText;
-			normalModeFontText += helperText2;
 			normalModeFontText += building;
 			
 			return;
@@ -1995,8 +1995,8 @@ namespace Chalked
 				playerSideVectorVel.Z = (float)(-(Math.Cos(playerControlROT + MathHelper.PiOver2)));
 
 				//OPPOSITE COLUMN mPOS:: swapped on purpose
-				PlayerPOSRev.X = (float)playerVel.Z * 8f;
-				PlayerPOSRev.Z = (float)playerVel.X * 8f;
+				PlayerPOSRev.X = playerVel.Z * 8f;
+				PlayerPOSRev.Z = playerVel.X * 8f;
 
 				//calculate this distance earlier for performance
 				cameraCentered = playerVel * 8f;
@@ -2418,8 +2418,8 @@ namespace Chalked
 		{
 			// Copy any parent transforms. CallinNodeFlag
 			float aspectRatio = (float)graphics.GraphicsDevice.Viewport.Width / ((float)graphics.GraphicsDevice.Viewport.Height);
-			Matrix[] transforms_vNode = new Matrix[callinNodeFlag.Bones.Count];
-			callinNodeFlag.CopyAbsoluteBoneTransformsTo(transforms_vNode);
+			Matrix[] transforms_callinNodeFlag = new Matrix[callinNodeFlag.Bones.Count];
+			callinNodeFlag.CopyAbsoluteBoneTransformsTo(transforms_callinNodeFlag);
 
 			foreach (ModelMesh mesh in callinNodeFlag.Meshes)
 			{
@@ -2443,7 +2443,7 @@ namespace Chalked
 					effect.DirectionalLight1.Direction = Vector3.Normalize(new Vector3(-1, 1, 1));
 
 					effect.LightingEnabled = true;																	//Use the light model
-					effect.World = transforms_vNode[mesh.ParentBone.Index] * Matrix.CreateRotationY(0) * Matrix.CreateTranslation(callInNodeFlagPOS);
+					effect.World = transforms_callinNodeFlag[mesh.ParentBone.Index] * Matrix.CreateRotationY(0) * Matrix.CreateTranslation(callInNodeFlagPOS);
 					effect.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);						//Determine what part of the scene to show
 					effect.Projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(45.0f), aspectRatio, 1.0f, 500000.0f);
 				}
