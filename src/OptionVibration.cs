@@ -110,12 +110,12 @@ namespace Chalked
         Vector3 sItem_volumeShadePOS;
         float sItem_volumeROT;
 
-        Model sItem_volMusic;
-        Model sItem_volMusicShade;
-        Vector3 sItem_volMusicPOS;
-        Vector3 sItem_volMusicShadePOS;
-        float sItem_volMusicROT;
-        bool sItem_volMusicIsDown;
+        Model sItem_vibrationMax;
+        Model sItem_vibrationMaxShade;
+        Vector3 sItem_vibrationMaxPOS;
+        Vector3 sItem_vibrationMaxShadePOS;
+        float sItem_vibrationMaxROT;
+        bool sItem_vibrationMaxIsDown;
 
         Model sItem_volSfx;
         Model sItem_volSfxShade;
@@ -215,14 +215,14 @@ namespace Chalked
             // back toward 0 to stand it up.
             sItem_volumeROT = (90.0f / 180.0f) * (float)Math.PI;
 
-            sItem_volMusic = cM.Load<Model>("Models/sItem_vibrationMax");
-            sItem_volMusicShade = cM.Load<Model>("Models/sItem_shadeBlack");
-            sItem_volMusicShadePOS = new Vector3(91648.0f, 60.0f, 19838.0f);
-            sItem_volMusicPOS = new Vector3(91648.0f, 60.0f, 19838.0f);
-            sItem_volMusicROT = (90.0f / 180.0f) * (float)Math.PI;
+            sItem_vibrationMax = cM.Load<Model>("Models/sItem_vibrationMax");
+            sItem_vibrationMaxShade = cM.Load<Model>("Models/sItem_shadeBlack");
+            sItem_vibrationMaxShadePOS = new Vector3(91648.0f, 60.0f, 19838.0f);
+            sItem_vibrationMaxPOS = new Vector3(91648.0f, 60.0f, 19838.0f);
+            sItem_vibrationMaxROT = (90.0f / 180.0f) * (float)Math.PI;
             // These flags record when each panel has reached the folded pose during exit. Both
             // must be true before isExiting is raised.
-            sItem_volMusicIsDown = false;
+            sItem_vibrationMaxIsDown = false;
 
             sItem_volSfx = cM.Load<Model>("Models/sItem_volSfx");
             sItem_volSfxShade = cM.Load<Model>("Models/sItem_shadeBlack");
@@ -286,11 +286,11 @@ namespace Chalked
         {
             selectedOption = 1;
 
-            // This value is overwritten on the next Update by the copy from sItem_volMusicPOS.
+            // This value is overwritten on the next Update by the copy from sItem_vibrationMaxPOS.
             sItem_volControlsPOS = new Vector3(91648.0f, 60.0f, 20378.0f);
 
             sItem_volumeROT = (90.0f / 180.0f) * (float)Math.PI;
-            sItem_volMusicROT = (90.0f / 180.0f) * (float)Math.PI;
+            sItem_vibrationMaxROT = (90.0f / 180.0f) * (float)Math.PI;
             sItem_volSfxROT = (90.0f / 180.0f) * (float)Math.PI;
         }
 
@@ -332,17 +332,17 @@ namespace Chalked
         {
             if (selectedOption == 1)
             {
-                moveOptionUp(ref sItem_volMusicROT);
+                moveOptionUp(ref sItem_vibrationMaxROT);
                 moveOptionDown(ref sItem_volSfxROT);
 
                 // The control frame and all ten segments follow the vibration panel each frame, so
                 // moving that panel moves the whole display. Their rotations stay at 0, so they do
                 // not tilt with it.
-                sItem_volControlsPOS = sItem_volMusicPOS;
+                sItem_volControlsPOS = sItem_vibrationMaxPOS;
                 sItem_volC_001POS = sItem_volC_002POS = sItem_volC_003POS =
                 sItem_volC_004POS = sItem_volC_005POS = sItem_volC_006POS =
                 sItem_volC_007POS = sItem_volC_008POS = sItem_volC_009POS =
-                sItem_volC_010POS = sItem_volMusicPOS;
+                sItem_volC_010POS = sItem_vibrationMaxPOS;
 
                 // Left takes precedence when left and right are both reported in the same frame.
                 // Only one step is applied per frame.
@@ -410,13 +410,13 @@ namespace Chalked
         /// </summary>
         void moveAllOptionsDown()
         {
-            moveOptionDown(ref sItem_volMusicROT);
+            moveOptionDown(ref sItem_vibrationMaxROT);
             moveOptionDown(ref sItem_volSfxROT);
 
             // Checked with >= because the last step can pass pi/2 rather than land on it exactly.
-            if (sItem_volMusicROT >= (0.5f * (float)Math.PI))
+            if (sItem_vibrationMaxROT >= (0.5f * (float)Math.PI))
             {
-                sItem_volMusicIsDown = true;
+                sItem_vibrationMaxIsDown = true;
             }
             if (sItem_volSfxROT >= (0.5f * (float)Math.PI))
             {
@@ -425,9 +425,9 @@ namespace Chalked
 
             // The flags and moveAllDown are cleared at the same moment isExiting is set, so a
             // later visit starts in the interactive state with fresh flags.
-            if (sItem_volMusicIsDown && sItem_volSfxIsDown)
+            if (sItem_vibrationMaxIsDown && sItem_volSfxIsDown)
             {
-                sItem_volMusicIsDown = false;
+                sItem_vibrationMaxIsDown = false;
                 sItem_volSfxIsDown = false;
                 moveAllDown = false;
                 isExiting = true;
@@ -458,9 +458,9 @@ namespace Chalked
 
 
             //3d
-            drawsItem_volMusicShade(graphics);
+            drawsItem_vibrationMaxShade(graphics);
             // The shade is drawn before the panel, so the panel is drawn over it.
-            drawsItem_volMusic(graphics);
+            drawsItem_vibrationMax(graphics);
 
             if (!moveAllDown)
             {
@@ -651,7 +651,7 @@ namespace Chalked
 
                     beffect.LightingEnabled = true;
 
-                    // Segment rotation is always 0 in the shown code. The fold-away hides the bar
+                    // Segment rotation is always 0. The fold-away hides the bar
                     // by not drawing it rather than by turning it.
                     beffect.World = transforms[mesh.ParentBone.Index] * Matrix.CreateRotationX(sItem_volC_001ROT) * Matrix.CreateTranslation(sItem_volC_001POS);
 
@@ -1120,12 +1120,12 @@ namespace Chalked
         /// Drawn every frame, including during fold-away. Its X rotation is what shows the panel
         /// standing up or folding down.
         /// </summary>
-        void drawsItem_volMusic(GraphicsDeviceManager graphics)
+        void drawsItem_vibrationMax(GraphicsDeviceManager graphics)
         {
-            Matrix[] transforms = new Matrix[sItem_volMusic.Bones.Count];
-            sItem_volMusic.CopyAbsoluteBoneTransformsTo(transforms);
+            Matrix[] transforms = new Matrix[sItem_vibrationMax.Bones.Count];
+            sItem_vibrationMax.CopyAbsoluteBoneTransformsTo(transforms);
 
-            foreach (ModelMesh mesh in sItem_volMusic.Meshes)
+            foreach (ModelMesh mesh in sItem_vibrationMax.Meshes)
             {
                 foreach (Effect effect in mesh.Effects)
                 {
@@ -1148,7 +1148,7 @@ namespace Chalked
 
                     beffect.LightingEnabled = true;
 
-                    beffect.World = transforms[mesh.ParentBone.Index] * Matrix.CreateRotationX(sItem_volMusicROT) * Matrix.CreateTranslation(sItem_volMusicPOS);
+                    beffect.World = transforms[mesh.ParentBone.Index] * Matrix.CreateRotationX(sItem_vibrationMaxROT) * Matrix.CreateTranslation(sItem_vibrationMaxPOS);
 
                     beffect.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
                     beffect.Projection = Matrix.CreatePerspectiveFieldOfView(
@@ -1164,12 +1164,12 @@ namespace Chalked
         /// Drawn first in Draw so the vibration panel appears on top of it. Its rotation is fixed
         /// at 0.
         /// </summary>
-        void drawsItem_volMusicShade(GraphicsDeviceManager graphics)
+        void drawsItem_vibrationMaxShade(GraphicsDeviceManager graphics)
         {
-            Matrix[] transforms = new Matrix[sItem_volMusicShade.Bones.Count];
-            sItem_volMusicShade.CopyAbsoluteBoneTransformsTo(transforms);
+            Matrix[] transforms = new Matrix[sItem_vibrationMaxShade.Bones.Count];
+            sItem_vibrationMaxShade.CopyAbsoluteBoneTransformsTo(transforms);
 
-            foreach (ModelMesh mesh in sItem_volMusicShade.Meshes)
+            foreach (ModelMesh mesh in sItem_vibrationMaxShade.Meshes)
             {
                 foreach (Effect effect in mesh.Effects)
                 {
@@ -1192,7 +1192,7 @@ namespace Chalked
 
                     beffect.LightingEnabled = true;
 
-                    beffect.World = transforms[mesh.ParentBone.Index] * Matrix.CreateRotationX(0.0f) * Matrix.CreateTranslation(sItem_volMusicShadePOS);
+                    beffect.World = transforms[mesh.ParentBone.Index] * Matrix.CreateRotationX(0.0f) * Matrix.CreateTranslation(sItem_vibrationMaxShadePOS);
 
                     beffect.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
                     beffect.Projection = Matrix.CreatePerspectiveFieldOfView(
