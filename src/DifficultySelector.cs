@@ -667,7 +667,7 @@ namespace Chalked
 
         /// <summary>
         /// Steps the angle toward 0 (upright) and stops once it is at or below 0. The last step may
-        /// leave it slightly negative, as in the field note example of about -0.029.
+        /// leave it slightly negative, about -0.029 after eight 0.2 steps from pi/2.
         /// </summary>
         private void moveOptionUp(ref float nodeUpROT)
         {

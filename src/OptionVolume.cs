@@ -23,7 +23,7 @@ namespace Chalked
         ControlReader controllerReaderMain;
 
         private SpriteBatch volSpriteBatch; //sprite batches for spritefont 
-        private SpriteFont volFont; //SpiteFonts draw text to the 3d environment
+        private SpriteFont volFont; //SpriteFonts draw text to the 3d environment
         private string volFontText;// Sprite Font Text, we can change it with variables
         
        
@@ -365,7 +365,7 @@ namespace Chalked
                // frame, so 0.8 plays at about 0.57 while the stored value and the "Music Volume"
                // text stay at 0.8; setVol only restores the full value after the next left or
                // right press.
-               acMusicVol.SetVolume((float)(volume_music / 1.4f));
+               acMusicVol.SetVolume(volume_music / 1.4f);
               moveOptionDown(ref sItem_volMusicROT);
 
               moveOptionUp(ref sItem_volSfxROT);
@@ -453,7 +453,7 @@ namespace Chalked
         //These methods work on the ROTATION at opposite points around the opening circle
         private void moveOptionDown(ref float nodeDownROT)
         {
-            if (nodeDownROT < (float)MathHelper.PiOver2)
+            if (nodeDownROT < MathHelper.PiOver2)
             {
                 nodeDownROT = nodeDownROT + rotationSpeed;
             }
@@ -470,12 +470,12 @@ namespace Chalked
              moveOptionDown(ref sItem_volSfxROT);
 
 
-             if (sItem_volMusicROT >= (float)MathHelper.PiOver2)
+             if (sItem_volMusicROT >= MathHelper.PiOver2)
              {
                  sItem_volMusicIsDown = true;
              }
 
-             if (sItem_volSfxROT >= (float)MathHelper.PiOver2)
+             if (sItem_volSfxROT >= MathHelper.PiOver2)
              {
                 sItem_volSfxIsDown  = true;
              }
@@ -540,57 +540,57 @@ namespace Chalked
                 // Thresholds sit halfway between tenths because repeated float steps of 0.1 drift;
                 // 0.8 minus 0.1 gives about 0.70000005 rather than 0.7, so comparing against 0.75
                 // and 0.65 still lands it in the seven-segment band.
-                if (Convert.ToSingle(volume_music) > 0.95f)
+                if (volume_music > 0.95f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics); drawsItem_volC_005(graphics);
                     drawsItem_volC_006(graphics); drawsItem_volC_007(graphics); drawsItem_volC_008(graphics); drawsItem_volC_009(graphics); drawsItem_volC_010(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_music) > 0.85f && Convert.ToSingle(volume_music) <= 0.95f)
+                else if (volume_music > 0.85f && volume_music <= 0.95f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics); drawsItem_volC_005(graphics);
                     drawsItem_volC_006(graphics); drawsItem_volC_007(graphics); drawsItem_volC_008(graphics); drawsItem_volC_009(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_music) > 0.75f && Convert.ToSingle(volume_music) <= 0.85f)
+                else if (volume_music > 0.75f && volume_music <= 0.85f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics); drawsItem_volC_005(graphics);
                     drawsItem_volC_006(graphics); drawsItem_volC_007(graphics); drawsItem_volC_008(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_music) > 0.65f && Convert.ToSingle(volume_music) <= 0.75f)
+                else if (volume_music > 0.65f && volume_music <= 0.75f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics); drawsItem_volC_005(graphics);
                     drawsItem_volC_006(graphics); drawsItem_volC_007(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_music) > 0.55f && Convert.ToSingle(volume_music) <= 0.65f)
+                else if (volume_music > 0.55f && volume_music <= 0.65f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics); drawsItem_volC_005(graphics);
                     drawsItem_volC_006(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_music) > 0.45f && Convert.ToSingle(volume_music) <= 0.55f)
+                else if (volume_music > 0.45f && volume_music <= 0.55f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics); drawsItem_volC_005(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_music) > 0.35f && Convert.ToSingle(volume_music) <= 0.45f)
+                else if (volume_music > 0.35f && volume_music <= 0.45f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_music) > 0.25f && Convert.ToSingle(volume_music) <= 0.35f)
+                else if (volume_music > 0.25f && volume_music <= 0.35f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_music) > 0.15f && Convert.ToSingle(volume_music) <= 0.25f)
+                else if (volume_music > 0.15f && volume_music <= 0.25f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_music) > 0.05f && Convert.ToSingle(volume_music) <= 0.15f)
+                else if (volume_music > 0.05f && volume_music <= 0.15f)
                 {
                     drawsItem_volC_001(graphics);
                     return;
@@ -600,57 +600,57 @@ namespace Chalked
             {
                 // Same banding as the music branch, but read from volume_sfx, so the bar always
                 // reflects whichever option is selected.
-                if (Convert.ToSingle(volume_sfx) > 0.95f)
+                if (volume_sfx > 0.95f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics); drawsItem_volC_005(graphics);
                     drawsItem_volC_006(graphics); drawsItem_volC_007(graphics); drawsItem_volC_008(graphics); drawsItem_volC_009(graphics); drawsItem_volC_010(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_sfx) > 0.85f && Convert.ToSingle(volume_sfx) <= 0.95f)
+                else if (volume_sfx > 0.85f && volume_sfx <= 0.95f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics); drawsItem_volC_005(graphics);
                     drawsItem_volC_006(graphics); drawsItem_volC_007(graphics); drawsItem_volC_008(graphics); drawsItem_volC_009(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_sfx) > 0.75f && Convert.ToSingle(volume_sfx) <= 0.85f)
+                else if (volume_sfx > 0.75f && volume_sfx <= 0.85f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics); drawsItem_volC_005(graphics);
                     drawsItem_volC_006(graphics); drawsItem_volC_007(graphics); drawsItem_volC_008(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_sfx) > 0.65f && Convert.ToSingle(volume_sfx) <= 0.75f)
+                else if (volume_sfx > 0.65f && volume_sfx <= 0.75f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics); drawsItem_volC_005(graphics);
                     drawsItem_volC_006(graphics); drawsItem_volC_007(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_sfx) > 0.55f && Convert.ToSingle(volume_sfx) <= 0.65f)
+                else if (volume_sfx > 0.55f && volume_sfx <= 0.65f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics); drawsItem_volC_005(graphics);
                     drawsItem_volC_006(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_sfx) > 0.45f && Convert.ToSingle(volume_sfx) <= 0.55f)
+                else if (volume_sfx > 0.45f && volume_sfx <= 0.55f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics); drawsItem_volC_005(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_sfx) > 0.35f && Convert.ToSingle(volume_sfx) <= 0.45f)
+                else if (volume_sfx > 0.35f && volume_sfx <= 0.45f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics); drawsItem_volC_004(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_sfx) > 0.25f && Convert.ToSingle(volume_sfx) <= 0.35f)
+                else if (volume_sfx > 0.25f && volume_sfx <= 0.35f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics); drawsItem_volC_003(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_sfx) > 0.15f && Convert.ToSingle(volume_sfx) <= 0.25f)
+                else if (volume_sfx > 0.15f && volume_sfx <= 0.25f)
                 {
                     drawsItem_volC_001(graphics); drawsItem_volC_002(graphics);
                     return;
                 }
-                else if (Convert.ToSingle(volume_sfx) > 0.05f && Convert.ToSingle(volume_sfx) <= 0.15f)
+                else if (volume_sfx > 0.05f && volume_sfx <= 0.15f)
                 {
                     drawsItem_volC_001(graphics);
                     return;

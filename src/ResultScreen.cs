@@ -198,7 +198,7 @@ namespace Chalked
         {
             getTimePlayed_inDigits(playTime);
             getBLeft_inDigits();
-            // menuFontText is set here but is not drawn in the code shown.
+            // menuFontText is set here but is never drawn.
             menuFontText = "Time: " + playTime.ToString();
 
             if (!showingEndCard)
