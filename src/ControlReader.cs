@@ -362,11 +362,7 @@ namespace Chalked
 
             if (foundPlayerIdx == false)
             {
-                GamePadState gamePadState;
-
-                gamePadState = GamePad.GetState(PlayerIndex.One);
-
-                if (gamePadState.IsConnected == true)
+                if (GamePad.GetState(PlayerIndex.One).IsConnected == true)
                 {
                     playerIndex = PlayerIndex.One;
                     playerIdx = 1;
@@ -395,11 +391,7 @@ namespace Chalked
 
             if (foundPlayerIdx == false)
             {
-                GamePadState gamePadState;
-
-                gamePadState = GamePad.GetState(PlayerIndex.Two);
-
-                if (gamePadState.IsConnected == true)
+                if (GamePad.GetState(PlayerIndex.Two).IsConnected == true)
                 {
                     playerIndex = PlayerIndex.Two;
                     playerIdx = 2;
@@ -420,11 +412,7 @@ namespace Chalked
 
             if (foundPlayerIdx == false)
             {
-                GamePadState gamePadState;
-
-                gamePadState = GamePad.GetState(PlayerIndex.Three);
-
-                if (gamePadState.IsConnected == true)
+                if (GamePad.GetState(PlayerIndex.Three).IsConnected == true)
                 {
                     playerIndex = PlayerIndex.Three;
                     playerIdx = 3;
@@ -444,11 +432,7 @@ namespace Chalked
             }
             if (foundPlayerIdx == false)
             {
-                GamePadState gamePadState;
-
-                gamePadState = GamePad.GetState(PlayerIndex.Four);
-
-                if (gamePadState.IsConnected == true)
+                if (GamePad.GetState(PlayerIndex.Four).IsConnected == true)
                 {
                     playerIndex = PlayerIndex.Four;
                     playerIdx = 4;

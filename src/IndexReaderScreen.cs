@@ -168,7 +168,7 @@ namespace Chalked
         //Change option:
         private void changeOption()
         {
-            //Up arrow:
+            //Down arrow:
             if (controllerReaderMain.thumbLeftAsButtonDown == 1 || controllerReaderMain.dPadAsButtonDown == 1
                 || controllerReaderMain.buttonBumperRight == 1)
             {
@@ -180,7 +180,7 @@ namespace Chalked
                     selectedOption = 1;
                 }
             }
-            //Down arrow:
+            //Up arrow:
             if (controllerReaderMain.thumbLeftAsButtonUp == 1 || controllerReaderMain.dPadAsButtonUp == 1
                 || controllerReaderMain.buttonBumperLeft == 1)
             {

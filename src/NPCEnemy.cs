@@ -1569,8 +1569,8 @@ namespace Chalked
                 if (npcTileMapPOS.X < goalRowPOS)
                 {
                     // The NPC moves a fixed npcSpeed world units per call, whatever the frame
-                    // time. With speed 70 and a tile factor of 50, one step can overshoot a tile,
-                    // so arrival depends on rounding in getTileMapPOS.
+                    // time. A tile is 166 units, so a step of less than 83 cannot pass over a tile
+                    // and the rounded tile in getTileMapPOS always lands on the step.
                     npcPOS.Z += npcSpeed;
                 }
                 else if (npcTileMapPOS.X > goalRowPOS)

@@ -472,7 +472,7 @@ namespace Chalked
 
                     // Orientation of model
                     effect.World = transforms[mesh.ParentBone.Index] * 
-                    Matrix.CreateRotationX((float)0) * 
+                    Matrix.CreateRotationX(0) * 
                     Matrix.CreateTranslation(sItem_exitToMenuShadePOS);
                     // Camera view
                     effect.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
@@ -563,7 +563,7 @@ namespace Chalked
 
                     // Orientation of model
                     effect.World = transforms[mesh.ParentBone.Index] * 
-                    Matrix.CreateRotationX((float)0) * 
+                    Matrix.CreateRotationX(0) * 
                     Matrix.CreateTranslation(sItem_opShadePOS);
                     // Camera view
                     effect.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
@@ -654,7 +654,7 @@ namespace Chalked
 
                     // Orientation of model
                     effect.World = transforms[mesh.ParentBone.Index] * 
-                    Matrix.CreateRotationX((float)0) * 
+                    Matrix.CreateRotationX(0) * 
                     Matrix.CreateTranslation(sItem_restartLevelShadePOS);
                     // Camera view
                     effect.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
@@ -745,7 +745,7 @@ namespace Chalked
 
                     // Orientation of model
                     effect.World = transforms[mesh.ParentBone.Index] * 
-                    Matrix.CreateRotationX((float)0) * 
+                    Matrix.CreateRotationX(0) * 
                     Matrix.CreateTranslation(sItem_cancelShadePOS);
                     // Camera view
                     effect.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);
@@ -836,7 +836,7 @@ namespace Chalked
 
                     // Orientation of model
                     effect.World = transforms[mesh.ParentBone.Index] *
-                    Matrix.CreateRotationX((float)0) *
+                    Matrix.CreateRotationX(0) *
                     Matrix.CreateTranslation(sItem_howToPlayShadePOS);
                     // Camera view
                     effect.View = Matrix.CreateLookAt(cameraPOS, cameraLookAtPOS, Vector3.Up);

@@ -720,7 +720,7 @@ namespace Chalked
                     // increment, so the rise slows as Y nears zero; e.g. Y = -200000 with
                     // increment 0.05 moves 10000 up. A start of exactly 0 would never move, but 0
                     // is already inside the 5-unit snap band.
-                    float distance = (float)(Math.Abs(startPOS.Y) * incrementValue);
+                    float distance = Math.Abs(startPOS.Y) * incrementValue;
                     startPOS.Y += distance;
                     return false;
                 }
@@ -738,7 +738,7 @@ namespace Chalked
                     // so the descent is linear. A target of 0 gives a step of 0, so any value
                     // above 5 would never arrive; in practice those calls pass through the snap
                     // branch because their objects already sit at or near 0.
-                    float distance = (float)(Math.Abs(endPOS) * incrementValue);
+                    float distance = Math.Abs(endPOS) * incrementValue;
                     startPOS.Y -= distance;
                     return false;
                 }
