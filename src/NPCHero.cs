@@ -1172,9 +1172,8 @@ namespace Chalked
                     // flag always plots a fresh path.
                     resetProcessVars();
                     
-                    // An alert makes this wait end without going back to the flag and uses up the
-                    // alert. The hero then goes on patrolling or chasing; one that a blocked tile
-                    // stopped goes back to the flag.
+                    // An alert uses itself up here. A hero that was patrolling or chasing goes on
+                    // doing so; only one that a blocked tile stopped goes back to the flag.
                     if (!alertedToDestruction)
                     {
                         isReturningToFlag = true;
