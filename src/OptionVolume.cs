@@ -245,6 +245,7 @@ namespace Chalked
             {
                 controllerReaderMain.readFullController();
                 controllerReaderMain.readDirectionalsAsButtons();
+                int optionShown = selectedOption;
                 // changeOption runs before updateOptionSelected so a row change takes effect in
                 // the same frame the button was read.
                 changeOption();
@@ -263,6 +264,13 @@ namespace Chalked
                 {
                     moveAllDown = true;
                     soundBank.PlayCue("interface_cancel");
+                }
+
+                // Leaving the sfx option, for the music option or the way out, the music plays at
+                // its own level again.
+                if (optionShown == 2 && (selectedOption != 2 || moveAllDown))
+                {
+                    acMusicVol.SetVolume(volume_music);
                 }
             }
             else if (moveAllDown)
@@ -361,10 +369,9 @@ namespace Chalked
            else if (selectedOption == 2)
            {
                
-               // Leaving the music option rescales the music category to volume_music / 1.4 every
-               // frame, so 0.8 plays at about 0.57 while the stored value and the "Music Volume"
-               // text stay at 0.8; setVol only restores the full value after the next left or
-               // right press.
+               // While the sfx option is selected the music category plays at volume_music / 1.4,
+               // so 0.8 plays at about 0.57; the stored value stays at 0.8, and Update plays it at
+               // that again once the sfx option is left.
                acMusicVol.SetVolume(volume_music / 1.4f);
               moveOptionDown(ref sItem_volMusicROT);
 

@@ -223,8 +223,12 @@ namespace Chalked.Tests
                 for (int i = 0; i < 10; i++)
                     Tap(game, Keys.Left);
                 Assert.Equal(0.0f, CategoryVolume(game, "SoundEffect"), 3);
+                Tap(game, Keys.Up);      // Music plays at its own level again off SoundEffect,
+                Assert.Equal(1.0f, CategoryVolume(game, "Music"), 3);
+                Tap(game, Keys.Down);
                 Tap(game, Keys.B);
                 GoesTo(game, 6);
+                Assert.Equal(1.0f, CategoryVolume(game, "Music"), 3);   // and after leaving from it
 
                 Tap(game, Keys.Down);    // Vibration 0.4 -> 0.5 -> 0.3
                 Tap(game, Keys.Space);
